@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 namespace garroLio
 {
-    internal static class Browser
+    public static class Browser
     {
         // Has the user had a chance to navigate to the correct directory before?
         private static bool _OpenedBefore = false;

@@ -94,6 +94,14 @@ namespace garroLio
         }
 
         /// <summary>
+		/// Resets the error history, so ErrCode and ErrorReport cover only the codes passed since.
+		/// </summary>
+		public static void ClearErrorHistory()
+        {
+            _ErrorHistory = null;
+        }
+
+        /// <summary>
 		/// Compute and return the error code that is the sum of all error codes passed since the last reset.
 		/// </summary>
 		/// <returns>Global error code</returns>
