@@ -1,6 +1,5 @@
 using System;
 using System.IO.Ports;
-using FTD2XX_NET;
 using weldaRix;
 using System.Net.Sockets;
 

@@ -100,8 +100,6 @@ namespace weldaRix
             }
             catch (System.Exception ex)
             {
-                // "RetrieveIPfromList" has no resource entry in weldaRixTranslations, so Translate
-                // returns it wrapped in braces.
                 CommsCommonSettings.SendStatusMessage(Translate("RetrieveIPfromList") + ":" + ex.GetType().Name, 1);
                 return String.Empty;
             }

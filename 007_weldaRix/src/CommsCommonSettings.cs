@@ -294,6 +294,12 @@ namespace weldaRix
 
         public static String CommsFilePath = String.Empty;
 
+        /// <summary>
+        /// Where the unit discovery query (CommsAsyncClass.GetUnitNames) is sent: the broadcast
+        /// address, or one unit's address (127.0.0.1 for a unit on this machine).
+        /// </summary>
+        public static String DiscoveryAddress = "255.255.255.255";
+
         public static Int32 NoOfUnitsConnected = 0;
 
         public static String DisConnectMessage = String.Empty;
