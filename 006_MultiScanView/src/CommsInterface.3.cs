@@ -38,9 +38,9 @@ namespace MultiScanView
             if (intCount == 1)
             {
                 // The reply is collected as a string here, yet the value is taken from
-                // cllDetails.DataStructure. blFailed is true when collection succeeded, so the
-                // saved setting is only updated when !blFailed.
-                bool blFailed = CollectData<string>(ref strResponse, cllDetails) >= 0;
+                // cllDetails.DataStructure. The saved setting is only updated when collection
+                // succeeded.
+                bool blFailed = CollectData<string>(ref strResponse, cllDetails) < 0;
                 bytPrecision = (byte)cllDetails.DataStructure;
                 if (!blFailed)
                 {
@@ -397,21 +397,6 @@ namespace MultiScanView
             CallbackApp(cllDetails);
         }
 
-        public void GetAlarmLo(int intIndex, object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
-        {
-            CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);
-            ReadFloat(SensorBoard, null, "ALRLO?" + intIndex.ToString() + " 0", GetAlarmLo_, 1, cllDetails);
-        }
-        private void GetAlarmLo_(int intCount = -1, int ErrCode = 0, object Response = null)
-        {
-            float fltResponse = 0f;
-            CallDetails cllDetails = new CallDetails();
-            if (CollectData<float>(ref fltResponse, cllDetails) >= 0)
-            {
-                AlarmLo1 = fltResponse;
-            }
-            CallbackApp(cllDetails);
-        }
         public void GetSensorAlarmLo(int calIndex, byte constIndex, object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
             CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);

@@ -7,9 +7,6 @@ using System.ComponentModel;
 using System.Data;
 
 using weldaRix;
-using CommsDatabase;
-using Helper;
-using LanguageHandling;
 #endregion
 
 namespace MultiScanView
@@ -59,7 +56,7 @@ namespace MultiScanView
                     }
                     else
                     {
-                        cd.ErrorCode = CallDetails.ERROR_ProtocolTimeout;
+                        cd.ErrorCode = CommError.RECEIVE_TIMEOUT;
                         CallbackApp(cd);
                     }
                     break;
@@ -163,7 +160,7 @@ namespace MultiScanView
             }
             else
             {
-                cd.ErrorCode = CallDetails.ERROR_ProtocolTimeout;
+                cd.ErrorCode = CommError.RECEIVE_TIMEOUT;
                 CallbackApp(cd);
             }
         }
@@ -264,7 +261,7 @@ namespace MultiScanView
             }
             else
             {
-                cd.ErrorCode = CallDetails.ERROR_ProtocolTimeout;
+                cd.ErrorCode = CommError.RECEIVE_TIMEOUT;
                 CallbackApp(cd);
             }
         }
@@ -589,8 +586,8 @@ namespace MultiScanView
                 {
                     strScanStatus = Language.Translate("Error");
                 }
-                DisplayStatusMessage(strSensorStatus, CommsDefinitions.CommsStatusItem.SensorStatus, false);
-                DisplayStatusMessage(strScanStatus, CommsDefinitions.CommsStatusItem.ScanStatus, false);
+                DisplayStatusMessage(strSensorStatus, (byte)StatLabs.Status, false);
+                DisplayStatusMessage(strScanStatus, (byte)StatLabs.ScanResult, false);
             }
         }
 
@@ -852,7 +849,7 @@ namespace MultiScanView
                     }
                     catch (Exception ex)
                     {
-                        DisplayStatusMessage(CommFun.Translate("Opening  Demo") + ":" + ex.GetType().Name + " " + ex.Message,     CommsDefinitions.CommsStatusItem.ConnectionStatus, true);
+                        DisplayStatusMessage(CommFun.Translate("Opening  Demo") + ":" + ex.GetType().Name + " " + ex.Message,     (byte)StatLabs.Error, true);
                         ConnectionTimeout = true;
                         // A failed demo open is reported as a connection timeout.
                         return false;
@@ -889,7 +886,7 @@ namespace MultiScanView
             // Calibration numbers start at 1 and follow the list length.
             _CalCount = Calibrations.Count + 1;
 
-            _CalStruct Cal = new _CalStruct(_CalCount, _Cen);
+            _CalStruct Cal = new _CalStruct(_CalCount, _CEN);
 
             Calibrations.Add(Cal);
         }

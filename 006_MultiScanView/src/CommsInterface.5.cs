@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.IO.Ports;
 using System.Net.Sockets;
 using weldaRix;
-using SQLinterface;
 
 namespace MultiScanView
 {
@@ -544,12 +543,13 @@ namespace MultiScanView
                                 var argssr = strInMessage.Split(' ');
                                 if (argssr[1] == "0")
                                 {
-                                    _Zones1 = byte.Parse(argssr[1]);
+                                    _Zones1 = byte.Parse(argssr[2]);
                                 }
                                 else
                                 {
-                                    _Zones2 = byte.Parse(argssr[1]);
+                                    _Zones2 = byte.Parse(argssr[2]);
                                 }
+                                strMessage = "0";
                                 break;
                             case 32:
                                 var argss1 = strInMessage.Split(' ');
@@ -812,7 +812,7 @@ namespace MultiScanView
             }
             else
             {
-                DisplayStatusMessage("Demo Receive: No poll command set:", (byte)DORDANOR_eMessageType.ERROR, true);
+                DisplayStatusMessage("Demo Receive: No poll command set:", (byte)StatLabs.Error, true);
 
                 string strClass = "DemoPort_DataReceived";
                 Disconnect(true, strClass);
@@ -976,7 +976,7 @@ namespace MultiScanView
         {
             if (mclsSerial == null)
             {
-                mclsSerial = new CommsInterface(ConnectorType.SerialPort);
+                mclsSerial = new CommsInterface(ConnectorType.Serial);
             }
 
             return mclsSerial;
@@ -998,7 +998,7 @@ namespace MultiScanView
         {
             if (mclsUsb == null)
             {
-                mclsUsb = new CommsInterface(ConnectorType.UsbPort);
+                mclsUsb = new CommsInterface(ConnectorType.USB);
             }
 
             return mclsUsb;

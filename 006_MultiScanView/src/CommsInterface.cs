@@ -295,7 +295,8 @@ namespace MultiScanView
         /// <summary>
         /// Shared reply handler. intCount picks how the reply is decoded: 1 byte, 2 UInt16, 3 int,
         /// 4 float, any other value a string. A decode failure sets error code 2, and whatever was
-        /// collected is handed back as the response.
+        /// collected is handed back as the response. A write that succeeds raises SettingsChanged while
+        /// SettingsChangedEventEnabled is set.
         /// </summary>
         private void DefaultReply(int intCount = -1, int ErrCode = 0, object Response = null)
         {
@@ -327,6 +328,8 @@ namespace MultiScanView
             }
             if (intRes < 0)
                 theResponse.ErrorCode = 2;
+            else if (SettingsChangedEventEnabled && SettingsChanged != null)
+                SettingsChanged();
 
             theResponse.Response = theResponse.DataStructure;
 
@@ -740,6 +743,7 @@ namespace MultiScanView
         public void SetScanTarget(bool blAuto, int RecipeIndex, byte bytConstit, float fltValue, object obj = null, CommsAsyncClass.RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
             CallDetails theResponse = CallBacks(obj, outCall, intCount, confirmCommand);
+            if (bytConstit == 0) { ScanTarget1 = fltValue; } else { ScanTarget2 = fltValue; }
 
             // In auto mode, the reply handler goes on to write alarm, alert and range limits.
             // RecipeIndex is passed as intCount so the handler knows which recipe to write.

@@ -18,7 +18,7 @@ namespace MultiScanView
     /// Start-up form that lists units found on the network and connects to the selected ones, one
     /// frame per unit.
     /// </summary>
-    public class Connect : Form
+    public class frmConnect : Form
     {
         private IContainer components;
         private Label label1;
@@ -52,7 +52,7 @@ namespace MultiScanView
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Connect));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmConnect));
             this.label1 = new System.Windows.Forms.Label();
             this.btnConnect = new System.Windows.Forms.Button();
             this.lstIPs = new System.Windows.Forms.ListBox();
@@ -164,7 +164,7 @@ namespace MultiScanView
             resources.ApplyResources(this.label3, "label3");
             this.label3.Name = "label3";
             // 
-            // Connect
+            // frmConnect
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -178,7 +178,7 @@ namespace MultiScanView
             this.Controls.Add(this.groupBox1);
             this.Controls.Add(this.label1);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-            this.Name = "Connect";
+            this.Name = "frmConnect";
             this.TopMost = true;
             this.Load += new System.EventHandler(this.Connect_Load);
             this.VisibleChanged += new System.EventHandler(this.Connect_VisibleChanged);
@@ -195,7 +195,7 @@ namespace MultiScanView
          /// <summary>
          /// Runs as an MDI child filling the container, and its rescan timer calls UpdateIPlist.
          /// </summary>
-         public Connect(frmContainer Parent)
+         public frmConnect(frmContainer Parent)
          {
              InitializeComponent();
              this.MdiParent = Parent;
@@ -408,7 +408,7 @@ namespace MultiScanView
          {
              // Increase number of SerialFrame instances to match the items selected.
              while (lstIPs.SelectedItems.Count > mn.ScanFrames.Count)
-                 mn.AddFrame();
+                 mn.AddFrame(ConnectorType.Ethernet);
 
              // Reduce number of SerialFrame instances to match the items selected.
              while (lstIPs.SelectedItems.Count < mn.ScanFrames.Count)
@@ -582,7 +582,7 @@ namespace MultiScanView
              if ((intConnectionsTried <= 0) && mn.AnyConnected)
              {
                  // At least 1 unit connected and first unit has responded with the version object
-                 mn.ShowProfile(intCount);
+                 mn.ShowProfile();
                  mn.SettingsEnabled = true;  // Enable next state
                  this.Hide();
              }

@@ -25,7 +25,8 @@ namespace MultiScanView
 
         public void Open()
         {
-            LogDiags = new DatatableLogging("Diagnostics", UnitName, 1, DiagColumns, GeneralSettings.DiagsFileSaveInterval);
+            // The file interval is kept in minutes (DEFS.LOGGING_DIAG_FILE_*); DatatableLogging takes seconds.
+            LogDiags = new DatatableLogging("Diagnostics", UnitName, 1, DiagColumns, GeneralSettings.DiagsFileSaveInterval * 60);
             StartDiagnosticTimer();
             LogDiags.LogTimerStart();       
         }

@@ -22,6 +22,8 @@ namespace MultiScanView
                 // A new ResourceManager is built on every call, so the base name can be changed at
                 // any time.
                 ResourceManager theManeger = new ResourceManager(strTranslationFileName, Assembly.GetExecutingAssembly());
+                // A resource file can't hold two keys that differ only in case ("Unknown", "unknown").
+                theManeger.IgnoreCase = true;
                 strOutput = theManeger.GetString(strEnglish);
                 if (strOutput != null)
                 {

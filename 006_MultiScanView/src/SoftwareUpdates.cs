@@ -10,8 +10,8 @@ namespace MultiScanView
     {
         //------------------------------------------------
         static string strUpdaterFileName = "Updater.xml";
-        static string strUpgradePath = "http://www.updates.example/" + GeneralSettings.UpgradeFolder + "/" + strUpdaterFileName;
-        static string strBetaPath = "http://www.updates.example/" + GeneralSettings.UpgradeFolder + "/LatestBeta/" + strUpdaterFileName;
+        static string strUpgradePath => GeneralSettings.UpdateHost + GeneralSettings.UpgradeFolder + "/" + strUpdaterFileName;
+        static string strBetaPath => GeneralSettings.UpdateHost + GeneralSettings.UpgradeFolder + "/LatestBeta/" + strUpdaterFileName;
         static bool blShowUpdateMessages = true;
         //------------------------------------------------
         public static void Check(bool blShowMsg = true)

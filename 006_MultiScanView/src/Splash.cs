@@ -3,14 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
-using ExportData;
 
 namespace MultiScanView
 {
     /// <summary>
     /// Display splash screen
     /// </summary>
-    public class Splash : Form
+    public class frmSplash : Form
     {
         private IContainer components;
         private Button btnClose;
@@ -31,7 +30,7 @@ namespace MultiScanView
 
         private void InitializeComponent()
         {
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(Splash));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmSplash));
             this.btnClose = new System.Windows.Forms.Button();
             this.labProductVersion = new System.Windows.Forms.Label();
             this.labExpiryDate = new System.Windows.Forms.Label();
@@ -64,7 +63,7 @@ namespace MultiScanView
             resources.ApplyResources(this.labLicenseType, "labLicenseType");
             this.labLicenseType.Name = "labLicenseType";
             // 
-            // Splash
+            // frmSplash
             // 
             resources.ApplyResources(this, "$this");
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -74,12 +73,12 @@ namespace MultiScanView
             this.Controls.Add(this.labProductVersion);
             this.Controls.Add(this.btnClose);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
-            this.Name = "Splash";
+            this.Name = "frmSplash";
             this.ResumeLayout(false);
 
         }
 
-        public Splash()
+        public frmSplash()
         {
             InitializeComponent();
         }
@@ -88,7 +87,7 @@ namespace MultiScanView
         /// The values are shown exactly as passed, after fixed English prefixes. Only this
         /// constructor makes the labels and Close button visible.
         /// </summary>
-        public Splash(string strVersion, string LicenseType, string ExpiryDate)
+        public frmSplash(string strVersion, string LicenseType, string ExpiryDate)
         {
             InitializeComponent();
             labProductVersion.Text = "Version " + strVersion;

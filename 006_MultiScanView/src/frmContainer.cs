@@ -7,13 +7,11 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Threading;
 using System.Windows.Forms;
-using MultiScanView.Workers.Scan;
 using weldaRix;
 using garroLio;
 using CustomIO;
 using System.Diagnostics;
 using System.Linq;
-using SoftwareProductUpdates;
 using System.Globalization;
 using System.Timers;
 
@@ -70,6 +68,7 @@ namespace MultiScanView
             //Display splash form
             frmSplash SplashForm = new frmSplash();
             SplashForm.Show();
+            Application.DoEvents();
             // The splash screen blocks the UI thread for one second before the main form is built.
             Thread.Sleep(1000);
             SplashForm.Close();
@@ -78,7 +77,8 @@ namespace MultiScanView
             InitializeComponent();
             ResizeToFitScreen();
             FormLayout = new MDIChildLayout();
-            //Set up window for connections
+            //Set up window for connections; its search for units uses GeneralConnection
+            GeneralConnection = new CommsInterface(ConnectorType.Ethernet);
             Connect1 = new frmConnect(this);
             this.SettingsEnabled = false;
             ScanSet = new frmScannerSettings(this);
@@ -1013,7 +1013,7 @@ namespace MultiScanView
         }
 
         //Thread safe status message display function
-        public void UpdateStatusMsg(String msg, byte id)
+        public void UpdateStatusMsg(String msg, byte id = (byte)StatLabs.Error)
         {
             try
             {
@@ -1187,7 +1187,7 @@ namespace MultiScanView
                             SettingsEnabled = false;
                             Connect1.Show();
                             this.StopLicenceCheckTimer();
-                            this.Connect1.SetConnectControls();
+                            this.Connect1.SetConnectControls(false);
                             // A stored disconnect reason is shown once and then cleared so it does
                             // not appear again on the next disconnect.
                             if (CommsCommonSettings.DisConnectMessage.Length > 0)

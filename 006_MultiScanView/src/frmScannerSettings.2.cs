@@ -1105,7 +1105,7 @@ namespace MultiScanView {
             // pbxSensor
             // 
             pbxSensor.BackColor = Color.White;
-            pbxSensor.Image = Properties.Resources.i1_TALNORIO_Slider_Icon_72_;
+            pbxSensor.Image = Properties.Resources.i1_MCT_Slider_Icon_72_;
             resources.ApplyResources(pbxSensor, "pbxSensor");
             pbxSensor.Name = "pbxSensor";
             pbxSensor.TabStop = false;
@@ -1648,6 +1648,7 @@ namespace MultiScanView {
             labSecondProfile.Name = "labSecondProfile";
             labSecondProfile.Tag = "2";
             labSecondProfile.Click += new EventHandler(labSecondProfile_Click);
+            labSecondProfile.MouseLeave += new EventHandler(Gen_MouseLeave);
             labSecondProfile.MouseHover += new EventHandler(Gen_MouseHover);
             // 
             // label1
@@ -1797,5 +1798,40 @@ namespace MultiScanView {
             ResumeLayout(false);
             PerformLayout();
         }
+
+        #region Designer fields
+        private System.ComponentModel.IContainer components = null;
+        private Label label6, label30, labEnableAnalogs, labAnalogState, labOutput, label28, label32, label34, labMode,
+            label33, labSource, label35, labAutoResume, label24, label16, labSerialNumber, label23, labTrendSamples,
+            labEditRecipe, labZones2, label38, label45, label29, labFrameName, labRememberLimits, labFrameInvert, label21,
+            label19, label18, labComError, labWebBreak, labLimitStop, labVPfault, labVNfault, labCountError, labLimit,
+            labLimitSwitch, labWebDetect, lab20Perc, lab40Perc, lab60Perc, lab80Perc, labScanSpeedValue, labScanSpeedLab,
+            labSampleCountValue, label39, labScanTimeValue, label37, label36, labIdlerCell, labMotorCell, labIdlerLimit,
+            labMotorLimit, labPositionUnits, labPositionName, labAverageValue, labAverageUnits, labProfile1Value,
+            labProfile1Units, labAverageName, labProfile1Name, labMotorEnd, labMotorEdge, labIdlerEdge, labIdlerEnd, labPos,
+            label10, label11, label12, label13, label14, label15, label9, label8, label7, label5, label4, label3, label40,
+            label27, label20, label26, label25, labSpeed, label17, label2, labName, label22, labSecondProfile, label1,
+            label31, labDiagFileSaveInterval, label41, labDiagDataInterval, labDiagTitle;
+        private TabPage tabAnalogs, tabSettings, tabStatus, tabDiags, tabRecipeSetup, tabEngineering;
+        private TextBox txtAnalogLo, txtAnalogHi, txtRightInd, txtLeftInd, txtTrendSamples, txtZones2, txtOverRun,
+            txtVirtIdlerLimit, txtVirtMotorLimit, txtRangeHi2, txtTarget2, txtAlarmLo2, txtAlarmHi2, txtAlertHi2,
+            txtAlertLo2, txtRangeLo2, txtRangeLo1, txtAlertLo1, txtRangeHi1, txtAlertHi1, txtAlarmHi1, txtAlarmLo1,
+            txtTarget1, txtIdler, txtWidth, txtMotor, txtZones1, txtSpeed, txtParkPos, txtRecipeName, txtDiagFileInterval,
+            txtDiagDataInterval;
+        private GroupBox grpOutputs, grpSideIndicators, grpSecondProfileSource, grpType, grpSource, grpMode, grpDisplay,
+            grpProfile2, grpProfile1, grpZones, grpLimits, grpCurrentProducr;
+        private RadioButton radAnalog3, radAnalog2, radAnalog1, radProfile, radTrend, radConst2, radConst1, radConst0,
+            radConst3, radFixed, radAuto;
+        private CheckBox chkAutoResume, chkAnalogStatic, chkDipsProf1, chkDipsProf0, chkDiagnostic;
+        private Panel panComError, panWebBreak, panLimitStop, panVP, panVN, panCountError, panLimit, panLimitSwitch,
+            panWebDetect;
+        private PictureBox pbxJogRight, pbxPause, pbxJogLeft, pbxMotorCell, pbxIdlerCell, pbxIdlerLimit, pbxMotorLimit,
+            pbxSliderI, pbxSliderM, pbxSensor, pictureBox1;
+        private Button btnAlrmsDiag2, btnAutoSet2, btnActive2, btnAlrmsDiag1, btnAutoSet1, btnActive1, btnDelete, btnAdd;
+        private ComboBox cmbProduct, cmbChannelOptions;
+        private ListBox lstRecipe;
+        private TabControl tabControl1;
+        private FlowLayoutPanel fpnlDiagFileSaveInterval, fpnlDiagDataInterval;
+        #endregion
     }
 }

@@ -130,9 +130,9 @@ namespace MultiScanView
         /// </summary>
         private void SetTabPage(int Index)
         {
-            // Index 0 is the designer's default and is left alone. A page hidden for the current
-            // privilege is never selected.
-            if (Index > 0 && !hiddenPages.Contains(tabControl1.TabPages[Index]))
+            // Index 0 is the designer's default and is left alone. An index past the pages shown
+            // for the current privilege is never selected.
+            if (Index > 0 && Index < tabControl1.TabPages.Count && !hiddenPages.Contains(tabControl1.TabPages[Index]))
             {
                 tabControl1.SelectedIndex = Index;
             }
@@ -199,6 +199,12 @@ namespace MultiScanView
         /// </summary>
         private void BindList(bool blBind = true)
         {
+            if (InvokeRequired)
+            {
+                // Called from replies on the comms thread too: the list is rebound on the UI thread.
+                this.Invoke(new MethodInvoker(() => BindList(blBind)));
+                return;
+            }
             if (blBind)
             {
                 // The handler is detached while the data source and selection are reset. Otherwise
@@ -555,8 +561,9 @@ namespace MultiScanView
                 case 1: ScanFrame.GetRPM(this, UpdateTabDiagnostics, 2); break;
                 case 2: if (ErrCode == 0) { UpdateControls(labRPM, ScanFrame.RPM.ToString("F0", ScanFrame.curCulture));} ScanFrame.GetRPMTarget(this, UpdateTabDiagnostics, 3); break;
                 // The timer is started once and keeps polling. UpdateChartTimerEvent stops it when
-                // the diagnostics tab is no longer selected.
-                case 3: if (ErrCode == 0) { UpdateRPM(); } if (!GetChartDataTimer.Enabled) { GetChartDataTimer.Start(); } break;
+                // the diagnostics tab is no longer selected. It is started on the UI thread, whose
+                // message loop makes it tick (replies arrive on the comms thread).
+                case 3: if (ErrCode == 0) { UpdateRPM(); } if (!GetChartDataTimer.Enabled) { this.BeginInvoke(new MethodInvoker(GetChartDataTimer.Start)); } break;
             }
         }
 
@@ -633,11 +640,11 @@ namespace MultiScanView
         {
             if (ErrCode == 0)
             {
-                // The accepted text is stored in the cache rounded to 2 places, and the box is
-                // then redrawn from the cache. On error, this restores the previous value.
-                ScanFrame.RPM = ScanFrame.FormatFloatString2Float(txtRpmTarget.Text, 2) ;                
+                // The accepted text is stored in the target cache rounded to 2 places, and the box
+                // is then redrawn from the cache. On error, this restores the previous value.
+                ScanFrame.RPMTarget = ScanFrame.FormatFloatString2Float(txtRpmTarget.Text, 2).ToString(ScanFrame.curCulture);
             }
-            UpdateControls(txtRpmTarget, ScanFrame.RPM.ToString("F0", ScanFrame.curCulture));
+            UpdateControls(txtRpmTarget, ScanFrame.RPMTarget);
         }
 
         /// <summary>
@@ -1107,9 +1114,7 @@ namespace MultiScanView
             float fltVal = 0.0F;
             string strRet = string.Empty;
 
-            // The high alarm on channel 1 is checked against the ScanAlarmHi values, while channel
-            // 2 is checked against the AlarmHi values.
-            if (GeneralSettings.ValidateLimits(txtAlarmHi1, ScanFrame.ScanAlarmHi1, ScanFrame.ScanAlarmHiMin, ScanFrame.ScanAlarmHiMax, ref fltVal, ref strRet, ScanFrame.curCulture, "F2"))
+            if (GeneralSettings.ValidateLimits(txtAlarmHi1, ScanFrame.AlarmHi1, ScanFrame.AlarmHiMin, ScanFrame.AlarmHiMax, ref fltVal, ref strRet, ScanFrame.curCulture, "F2"))
             {
                 ScanFrame.SetAlarmHi1(CalEditIndex, fltVal, this, ReturnSetAlarmHi1);
             }
@@ -1123,7 +1128,7 @@ namespace MultiScanView
                 // The limit is exclusive. With ProdNameMax 20, at most 19 characters are sent.
                 if (txtProductName.TextLength < ScanFrame.ProdNameMax)
                 {
-                    ScanFrame.SetCalName(CalEditIndex, txtProductName.Text, this, ReturnSetProduct);
+                    ScanFrame.SetCalName(CalEditIndex, txtProductName.Text, this, ReturnSetProduct, 1);
                     blMatch = false;
                 }
                 else
@@ -1176,8 +1181,8 @@ namespace MultiScanView
                 // (CalIndex) cannot be deleted.
                 case 1: if (ScanFrame.CalCount > 1 && CalEditIndex != ScanFrame.CalIndex) { ScanFrame.DeleteCal(CalEditIndex, this, RemoveCalibration, 2); } else { blAddingOrSubtracting = false; } break;
                 // Removes by the list row, which matches CalEditIndex through INDEX_OFFSET while
-                // the list is bound.
-                case 2: if (ErrCode == 0) { ScanFrame.CalibrationList.RemoveItem(listBox1.SelectedIndex); } blAddingOrSubtracting = false; break;
+                // the list is bound. ResetList then lowers CalCount, or rebuilds on a refusal.
+                case 2: if (ErrCode == 0) { ScanFrame.CalibrationList.RemoveItem(listBox1.SelectedIndex); } ResetList(1, ErrCode); blAddingOrSubtracting = false; break;
             }
         }
         #endregion //Misc routines

@@ -239,6 +239,52 @@ namespace SqLiteInterface
         }
     }
 
+    public static class DbSchema
+    {
+        public class TableColumns
+        {
+            public string Name;
+            public string ParentName;
+            public string FullName { get { return ParentName + "." + Name; } }
+
+            public TableColumns(string parentName, string name)
+            {
+                this.ParentName = parentName;
+                this.Name = name;
+            }
+        }
+
+        /// <summary>
+        /// Create the folder, database and tables when missing
+        /// </summary>
+        /// <returns>Connection string, empty on failure</returns>
+        public static string CheckDB(string folder, string dbName)
+        {
+            try
+            {
+                Directory.CreateDirectory(folder);
+                string strFile = Path.Combine(folder, dbName);
+                if (!File.Exists(strFile))
+                    SQLiteConnection.CreateFile(strFile);
+                string strConn = "Data Source=" + strFile + ";Version=3;";
+                using (var sqlConn = new SQLiteConnection(strConn))
+                {
+                    sqlConn.Open();
+                    using (var sqlCmnd = new SQLiteCommand("CREATE TABLE IF NOT EXISTS tblReadings (ID INTEGER PRIMARY KEY AUTOINCREMENT, ReadTime TEXT, Reading REAL);", sqlConn))
+                    {
+                        sqlCmnd.ExecuteNonQuery();
+                    }
+                }
+                return strConn;
+            }
+            catch (Exception ex)
+            {
+                System.Diagnostics.Debug.WriteLine(ex.Message);
+                return "";
+            }
+        }
+    }
+
     public static class FilesIinputOutput
     {
         public static string SpecialFolder(string strFolderName)
@@ -515,6 +561,7 @@ namespace SqLiteInterface
             {
                 string SQLstring = "SELECT * FROM tblReadings";
                 dAdapter = new SQLiteDataAdapter(SQLstring, ConnectionString);
+                new SQLiteCommandBuilder(dAdapter);     // gives Save its insert/update/delete commands
 
                 DataTable dtWellFile = new DataTable();
                 dAdapter.Fill(dtWellFile);

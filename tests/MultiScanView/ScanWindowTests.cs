@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Windows.Forms.DataVisualization.Charting;
+using ScanFrameStub;
+using SettingsHandler;
+using weldaRix;
+using Xunit;
+
+namespace MultiScanView.Tests
+{
+    // The windows count the connected units (CommsCommonSettings.NoOfUnitsConnected), so these run alone.
+    [CollectionDefinition("Scan windows", DisableParallelization = true)]
+    public class ScanWindowCollection { }
+
+    /// <summary>
+    /// frmScan in the container, against stand-in frames, connected as Connect.cs does it.
+    /// </summary>
+    [Collection("Scan windows")]
+    public class ScanWindowTests : IDisposable
+    {
+        readonly string Dir = Path.Combine(Path.GetTempPath(), "ScanWindow_" + Guid.NewGuid().ToString("N"));
+        readonly SettingsXML Store = GeneralSettings.Store;
+        readonly frmContainer Container;
+        readonly List<ScanFrameFixture> Frames = new List<ScanFrameFixture>();
+
+        public ScanWindowTests()
+        {
+            GeneralSettings.Store = new SettingsXML("GeneralSettings", "Test") { FileName = Path.Combine(Dir, "GeneralSettings.xml") };
+            GeneralSettings.Load();
+            Container = new frmContainer();
+            // The licence check on Shown opens a message box (the stand-in licence server refuses).
+            Container.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Container, typeof(frmContainer).GetMethod("frmContainer_Shown", BindingFlags.NonPublic | BindingFlags.Instance));
+            Container.Show();
+        }
+
+        public void Dispose()
+        {
+            Container.Close();
+            Container.Dispose();
+            Frames.ForEach(f => f.Dispose());
+            GeneralSettings.Store = Store;
+            GeneralSettings.Load();
+            if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
+        }
+
+        [Fact]
+        public void WindowShowsUnitAndProfileAndDrivesItFromItsButtons()
+        {
+            frmScan w = Connect("Frame A")[0];
+            CommsInterface unit = Container.ScanFrames[0];
+            Chart chart = Get<Chart>(w, "chart1");
+            Assert.True(Pump(() => chart.Series[0].Points.Count == 20));
+            Assert.Equal("Frame A", w.Text);
+            Assert.Equal(0, CommsCommonSettings.ActiveIndex);
+            Assert.Same(w, unit.MainScreen);
+            double[] first = chart.Series[0].Points.Select(p => p.YValues[0]).ToArray();
+
+            // After a scan the new profile shows and the one before it becomes the previous scan.
+            Click(w, "pbxStartStop");
+            Assert.True(Pump(() => unit.ActiveScanFlag && Get<bool>(w, "blScanActive")));
+            Assert.True(Pump(() => chart.Series[1].Points.Select(p => p.YValues[0]).SequenceEqual(first)));
+            Assert.False(chart.Series[0].Points.Select(p => p.YValues[0]).SequenceEqual(first));
+
+            Click(w, "pbxPark");
+            Assert.True(Pump(() => unit.ParkReceived && !Get<bool>(w, "blScanActive")));
+            Click(w, "pbxStartStop");
+            Assert.True(Pump(() => unit.ActiveScanFlag));
+            Click(w, "pbxStartStop");
+            Assert.True(Pump(() => !unit.ActiveScanFlag && !Get<bool>(w, "blScanActive")));
+
+            // A refused reply leaves the button and reports the error.
+            w.ReceiveStart(0, 1, "?1");
+            Assert.True(Pump(() => Get<ToolStripStatusLabel>(Container, "ssRightBox").Text == "ReceiveStart:?1"));
+            Assert.False(Get<bool>(w, "blScanActive"));
+        }
+
+        [Fact]
+        public void TwoWindowsTileSaveTheirLayoutRunFromTheGlobalButtonsAndCloseToConnect()
+        {
+            List<frmScan> w = Connect("Frame A", "Frame B");
+            Assert.True(Pump(() => w.All(x => x.Visible)));
+            Assert.False(w[0].Bounds.IntersectsWith(w[1].Bounds));
+
+            Call(Container, "StartAll");
+            Func<string> state = () => string.Join(" ", Container.ScanFrames.Select(u => u.ScanControl + "/" + u.ActiveScanFlag)) + " " + string.Join(" ", w.Select(x => Get<bool>(x, "blScanActive")));
+            Assert.True(Pump(() => Container.ScanFrames.All(u => u.ActiveScanFlag) && w.All(x => Get<bool>(x, "blScanActive"))), state());
+            Container.StopAll();
+            Assert.True(Pump(() => Container.ScanFrames.All(u => !u.ActiveScanFlag) && w.All(x => !Get<bool>(x, "blScanActive"))), state());
+            Call(Container, "ParkAll");
+            Assert.True(Pump(() => Container.ScanFrames.All(u => u.ParkReceived)), state());
+
+            // The order saved from the windows' places is applied when the units connect again: the
+            // first window, placed on top, ends active although the second is shown last.
+            w[0].Location = new Point(0, 0);
+            w[1].Location = new Point(0, 300);
+            Call(Container, "SaveOrder");
+            string[] names = GeneralSettings.Layout.Split(':');
+            Assert.Equal(new[] { Get<string>(w[1], "FormName"), Get<string>(w[0], "FormName") }, names);
+
+            // Closing a window (Ctrl+X closes the active one) disconnects its unit; closing the last
+            // one returns to the connect screen.
+            CommsInterface[] units = Container.ScanFrames.ToArray();
+            w[1].Activate();
+            Assert.True(Pump(() => CommsCommonSettings.ActiveIndex == 1));
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w[1], new object[] { new KeyEventArgs(Keys.Control | Keys.X) });
+            Assert.True(Pump(() => !units[1].Connected && w[1].IsDisposed));
+            Assert.True(units[0].Connected);
+            Assert.False(Container.Connect1.Visible);
+            w[0].Close();
+            Assert.True(Pump(() => !units[0].Connected && Container.Connect1.Visible && Container.ScanFrames.Count == 0));
+
+            w = Connect();
+            Assert.True(Pump(() => Container.ActiveMdiChild == w[0]));
+            Assert.False(w[0].Bounds.IntersectsWith(w[1].Bounds));
+        }
+
+        // Starts a stand-in frame per name (none: the frames already started), then adds, connects
+        // and identifies one unit per frame and shows their windows.
+        private List<frmScan> Connect(params string[] frameNames)
+        {
+            foreach (string name in frameNames)
+            {
+                Frames.Add(new ScanFrameFixture(name, "100" + Frames.Count));
+                // Only the container's units count as connected.
+                Frames.Last().Frame.Disconnect(true);
+            }
+            for (int i = 0; i < Frames.Count; i++)
+            {
+                Container.AddFrame(ConnectorType.Ethernet);
+                CommsInterface unit = Container.ScanFrames[i];
+                Assert.True(unit.Connect(ScanFrameDevice.TcpPort, Frames[i].Address, true, false));
+                Assert.Equal(0, Frames[i].Call(cb => unit.GetVersionOject(null, cb, i, false)));
+            }
+            CommsCommonSettings.ActiveIndex = -1;
+            Container.ShowProfile();
+            Container.Connect1.Hide();
+            List<frmScan> windows = Get<List<frmScan>>(Container, "Profiles").ToList();
+            Assert.True(Pump(() => windows.All(x => x.Visible)));
+            return windows;
+        }
+
+        private static T Get<T>(object target, string name)
+        {
+            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+        }
+
+        private static void Call(object target, string name)
+        {
+            target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, null);
+        }
+
+        private static void Click(frmScan w, string button)
+        {
+            typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(w, button), new object[] { EventArgs.Empty });
+        }
+
+        // Waits up to 10 s for a condition, pumping the window messages meanwhile.
+        private static bool Pump(Func<bool> condition)
+        {
+            DateTime end = DateTime.Now.AddSeconds(10);
+            while (!condition())
+            {
+                if (DateTime.Now > end) { return false; }
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return true;
+        }
+    }
+}
