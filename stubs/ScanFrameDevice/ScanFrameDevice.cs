@@ -1,6 +1,6 @@
 // Stand-in for the scanning frame (scan controller = board 3, NIR sensor board = board 1) that
 // MultiScanView reaches over Ethernet. The real unit cannot be had here, so this plays one or more
-// frames on loopback in the wire format of /work/coord/protocol.md: TCP port 10001 at each frame's
+// frames on loopback in the wire format of PROTOCOL.md (beside this file): TCP port 10001 at each frame's
 // 127.0.0.x address and the discovery reply on the UDP ports the engine queries (30718, 3250).
 // Commands go through one generic store: NAME=value stores (checked against the limits table when
 // it has an entry), NAME?args reads back, NAME?* answers the table's limits. Only the commands that

@@ -10,7 +10,8 @@
 //   }
 //
 // Frame          the connected, identified CommsInterface (UnitKey 0, VersionStr "3.06a").
-// Device, Unit   the stand-in run and its one FrameUnit (Unit.DropConnection() drops the link).
+// Device, Unit   the stand-in run and its one FrameUnit: Unit.Command("$1SPAN?1 0") asks the
+//                stand-in directly (no comms), Unit.DropConnection() drops the link.
 // Address        the frame's 127.0.0.x address; CommsCommonSettings.DiscoveryAddress is set to it.
 // Call(request)  starts a request with the given callback and returns its ErrCode (throws after 5 s);
 //                LastCount/LastResponse hold the callback's other arguments.
@@ -24,7 +25,7 @@ namespace MultiScanView.Tests
 {
     public class ScanFrameFixture : IDisposable
     {
-        private static int NextAddress = 19;
+        private static int NextAddress = -1;
 
         public readonly ScanFrameDevice Device;
         public readonly FrameUnit Unit;
@@ -38,21 +39,28 @@ namespace MultiScanView.Tests
         public ScanFrameFixture(string strName, string strSerial)
         {
             // Each fixture takes the next free address, so fixtures may run side by side.
-            while (true)
+            for (int i = 0; ; i++)
             {
-                Address = "127.0.0." + Interlocked.Increment(ref NextAddress);
+                Address = "127.0.0." + (20 + Interlocked.Increment(ref NextAddress) % 230);
                 Device = new ScanFrameDevice(Address, strName, strSerial);
                 try { Device.Start(); break; }
-                catch (System.Net.Sockets.SocketException) { if (NextAddress > 250) { throw; } }
+                catch (System.Net.Sockets.SocketException) { if (i > 230) { throw; } }
             }
             Unit = Device.Frames[0];
             CommsCommonSettings.DiscoveryAddress = Address;
             Frame = new CommsInterface(ConnectorType.Ethernet);
             Frame.UnitKey = 0;
-            if (!Frame.Connect(ScanFrameDevice.TcpPort, Address, true, false) || Call(cb => Frame.GetVersionOject(null, cb, 0, false)) != 0)
+            // Identification is tried again when a busy test machine lets a reply time out.
+            bool blConnected = Frame.Connect(ScanFrameDevice.TcpPort, Address, true, false);
+            int intErr = -1;
+            for (int i = 0; blConnected && intErr != 0 && i < 3; i++)
+            {
+                intErr = Call(cb => Frame.GetVersionOject(null, cb, 0, false));
+            }
+            if (intErr != 0)
             {
                 Dispose();
-                throw new InvalidOperationException("stand-in frame at " + Address + " did not connect");
+                throw new InvalidOperationException("stand-in frame at " + Address + " did not connect: " + intErr + " " + LastResponse);
             }
             Frame.SetPollRoutineHandler(3);
         }
