@@ -120,11 +120,12 @@ namespace MultiScanView
         private void frmContainer_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Every connected unit is disconnected and the static event handlers are detached, so
-            // the closed form is not kept alive or called back.
+            // the closed form is not kept alive or called back. A copy of the list is walked, since a
+            // disconnect tidies its unit away.
             if (!e.Cancel)
             {
                 SaveOrder();
-                foreach (CommsInterface _ScanFrame in ScanFrames)
+                foreach (CommsInterface _ScanFrame in ScanFrames.ToArray())
                 {
                     if (_ScanFrame != null)
                     {
