@@ -1648,7 +1648,6 @@ namespace MultiScanView {
             labSecondProfile.Name = "labSecondProfile";
             labSecondProfile.Tag = "2";
             labSecondProfile.Click += new EventHandler(labSecondProfile_Click);
-            labSecondProfile.MouseLeave += new EventHandler(Gen_MouseLeave);
             labSecondProfile.MouseHover += new EventHandler(Gen_MouseHover);
             // 
             // label1
