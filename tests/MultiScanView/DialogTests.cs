@@ -11,6 +11,7 @@ using System.Windows.Forms;
 using SettingsHandler;
 using weldaRix;
 using Xunit;
+using static MultiScanView.Tests.FormTestHelpers;
 
 namespace MultiScanView.Tests
 {
@@ -145,7 +146,7 @@ namespace MultiScanView.Tests
                     if (!beta || caption == "No update available") paths.Add("/MSV/Updater.xml");
                     timer.Start();
                     SoftwareUpdates.Check(true);
-                    Assert.True(Pump(() => shown.Count >= paths.Count, 10));
+                    Assert.True(Pump(() => shown.Count >= paths.Count, 10000));
                     Assert.Equal(Enumerable.Repeat(caption, paths.Count), shown);
                     Assert.Equal(paths, requested);
                 }
@@ -188,17 +189,6 @@ namespace MultiScanView.Tests
         private static Control Find(Form form, string name)
         {
             return form.Controls.Find(name, true)[0];
-        }
-
-        private static bool Pump(Func<bool> condition, int intSeconds = 5)
-        {
-            DateTime end = DateTime.Now.AddSeconds(intSeconds);
-            while (!condition() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return condition();
         }
 
         private static void PressKeys(frmContainer container, Keys keys)

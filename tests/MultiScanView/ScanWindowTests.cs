@@ -4,13 +4,13 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 using ScanFrameStub;
 using SettingsHandler;
 using weldaRix;
 using Xunit;
+using static MultiScanView.Tests.FormTestHelpers;
 
 namespace MultiScanView.Tests
 {
@@ -145,32 +145,12 @@ namespace MultiScanView.Tests
             return windows;
         }
 
-        private static T Get<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        private static void Call(object target, string name)
-        {
-            target.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(target, null);
-        }
-
         private static void Click(frmScan w, string button)
         {
             typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<Control>(w, button), new object[] { EventArgs.Empty });
         }
 
         // Waits up to 10 s for a condition, pumping the window messages meanwhile.
-        private static bool Pump(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition())
-            {
-                if (DateTime.Now > end) { return false; }
-                Application.DoEvents();
-                Thread.Sleep(20);
-            }
-            return true;
-        }
+        private static bool Pump(Func<bool> condition) => FormTestHelpers.Pump(condition, 10000);
     }
 }

@@ -2,12 +2,11 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using SettingsHandler;
 using weldaRix;
 using Xunit;
+using static MultiScanView.Tests.FormTestHelpers;
 
 namespace MultiScanView.Tests
 {
@@ -25,29 +24,15 @@ namespace MultiScanView.Tests
 
         public ScannerSettingsTests()
         {
-            Directory.CreateDirectory(Dir);
-            GeneralSettings.Store = new SettingsXML("GeneralSettings", "Test") { FileName = Path.Combine(Dir, "GeneralSettings.xml") };
             LocalSettings.Units = new SettingsXML("UnitSettings", "Test") { FileName = Path.Combine(Dir, "UnitSettings.xml") };
             ImperialMetric.Distance.Metric = true;
-            Container = new frmContainer();
-            Container.vClient = new garroLio.ValidateClient("none.lic", Dir, "Test", "Test", null);
-            Container.vClient.SelectedUser = new garroLio.UserDetails { PasswordPriv = (int)UserLevels.PL_Manager, Username = "Engineering" };
-            Container.PassWordMatch = true;
-            Container.CheckCredentials();
-            Container.Privilege = Container.vClient.SelectedUser.PasswordPriv;
-            Container.ScanFrames.Add(Fixture.Frame);
-            CommsCommonSettings.ActiveIndex = 0;
+            Container = ContainerBehindCredentials(Dir, Fixture.Frame);
         }
 
         public void Dispose()
         {
-            if (Form != null) { Form.Close(); Form.Dispose(); }
-            Container.Dispose();
-            Fixture.Dispose();
-            GeneralSettings.Store = SavedStore;
+            CloseContainer(Form, Container, Fixture, SavedStore, Dir);
             LocalSettings.Units = SavedUnits;
-            GeneralSettings.Load();
-            Directory.Delete(Dir, true);
         }
 
         [Fact]
@@ -170,35 +155,11 @@ namespace MultiScanView.Tests
         private void Open(string strTab)
         {
             Form = new frmScannerSettings(Container);
-            Form.Show();
-            TabControl tabs = Get<TabControl>("tabControl1");
-            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Name == strTab);
-            Application.DoEvents();
+            ShowOnTab(Form, strTab);
         }
 
-        private T Get<T>(string strName)
-        {
-            return (T)typeof(frmScannerSettings).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-        }
+        private T Get<T>(string strName) => FormTestHelpers.Get<T>(Form, strName);
 
-        private void Call(string strName, params object[] args)
-        {
-            typeof(frmScannerSettings).GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args);
-        }
-
-        /// <summary>
-        /// Runs the message loop until the condition holds (replies reach the screen through it).
-        /// </summary>
-        private static bool Pump(Func<bool> condition, int intTimeout = 5000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(intTimeout);
-            while (!condition())
-            {
-                if (DateTime.Now > end) { return false; }
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
-        }
+        private void Call(string strName, params object[] args) => FormTestHelpers.Call(Form, strName, args);
     }
 }

@@ -3,13 +3,12 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
-using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using SettingsHandler;
 using weldaRix;
 using Xunit;
+using static MultiScanView.Tests.FormTestHelpers;
 
 namespace MultiScanView.Tests
 {
@@ -27,26 +26,12 @@ namespace MultiScanView.Tests
 
         public SensorSettingsTests()
         {
-            Directory.CreateDirectory(Dir);
-            GeneralSettings.Store = new SettingsXML("GeneralSettings", "Test") { FileName = Path.Combine(Dir, "GeneralSettings.xml") };
-            Container = new frmContainer();
-            Container.vClient = new garroLio.ValidateClient("none.lic", Dir, "Test", "Test", null);
-            Container.vClient.SelectedUser = new garroLio.UserDetails { PasswordPriv = (int)UserLevels.PL_Manager, Username = "Engineering" };
-            Container.PassWordMatch = true;
-            Container.CheckCredentials();
-            Container.Privilege = Container.vClient.SelectedUser.PasswordPriv;
-            Container.ScanFrames.Add(Fixture.Frame);
-            CommsCommonSettings.ActiveIndex = 0;
+            Container = ContainerBehindCredentials(Dir, Fixture.Frame);
         }
 
         public void Dispose()
         {
-            if (Form != null) { Form.Close(); Form.Dispose(); }
-            Container.Dispose();
-            Fixture.Dispose();
-            GeneralSettings.Store = SavedStore;
-            GeneralSettings.Load();
-            Directory.Delete(Dir, true);
+            CloseContainer(Form, Container, Fixture, SavedStore, Dir);
         }
 
         [Fact]
@@ -159,13 +144,7 @@ namespace MultiScanView.Tests
         private void Open(string strTab)
         {
             Form = new frmSensorSettings(Container);
-            Form.Show();
-            if (strTab != null)
-            {
-                TabControl tabs = Get<TabControl>("tabControl1");
-                tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(p => p.Name == strTab);
-            }
-            Application.DoEvents();
+            ShowOnTab(Form, strTab);
         }
 
         private bool Idle()
@@ -179,29 +158,8 @@ namespace MultiScanView.Tests
             return float.TryParse(Fixture.Unit.Command(strQuery), NumberStyles.Float, CultureInfo.InvariantCulture, out fltValue) ? fltValue : float.NaN;
         }
 
-        private T Get<T>(string strName)
-        {
-            return (T)typeof(frmSensorSettings).GetField(strName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form);
-        }
+        private T Get<T>(string strName) => FormTestHelpers.Get<T>(Form, strName);
 
-        private void Call(string strName, params object[] args)
-        {
-            typeof(frmSensorSettings).GetMethod(strName, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Form, args);
-        }
-
-        /// <summary>
-        /// Runs the message loop until the condition holds (replies reach the screen through it).
-        /// </summary>
-        private static bool Pump(Func<bool> condition, int intTimeout = 5000)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(intTimeout);
-            while (!condition())
-            {
-                if (DateTime.Now > end) { return false; }
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            return true;
-        }
+        private void Call(string strName, params object[] args) => FormTestHelpers.Call(Form, strName, args);
     }
 }
