@@ -1181,8 +1181,9 @@ namespace MultiScanView
                 // (CalIndex) cannot be deleted.
                 case 1: if (ScanFrame.CalCount > 1 && CalEditIndex != ScanFrame.CalIndex) { ScanFrame.DeleteCal(CalEditIndex, this, RemoveCalibration, 2); } else { blAddingOrSubtracting = false; } break;
                 // Removes by the list row, which matches CalEditIndex through INDEX_OFFSET while
-                // the list is bound. ResetList then lowers CalCount, or rebuilds on a refusal.
-                case 2: if (ErrCode == 0) { ScanFrame.CalibrationList.RemoveItem(listBox1.SelectedIndex); } ResetList(1, ErrCode); blAddingOrSubtracting = false; break;
+                // the list is bound, on the UI thread that shows it. ResetList then lowers CalCount,
+                // or rebuilds on a refusal.
+                case 2: if (ErrCode == 0) { this.Invoke(new MethodInvoker(() => ScanFrame.CalibrationList.RemoveItem(listBox1.SelectedIndex))); } ResetList(1, ErrCode); blAddingOrSubtracting = false; break;
             }
         }
         #endregion //Misc routines

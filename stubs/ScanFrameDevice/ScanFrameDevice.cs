@@ -441,12 +441,13 @@ namespace ScanFrameStub
                         else if (Direction < 0 && Position <= motorEdge) { Position = motorEdge; Direction = 1; State = 5; Flag = 2; NewScan(); }
                         break;
                     case 7:
-                        if (--ParkDelay <= 0) { Control = 8; }
+                        if (--ParkDelay <= 0) { Control = 8; ParkDelay = 10; }
                         break;
                     case 8:
                         float park = Number(3, "PPOS", Number(3, "CAL", "").ToString());
                         Position += Math.Max(-step, Math.Min(step, park - Position));
-                        if (Position == park) { Control = 2; State = 0; }
+                        // It settles at the park position for about a second, longer than a poll period.
+                        if (Position == park && --ParkDelay <= 0) { Control = 2; State = 0; }
                         break;
                 }
                 LastTick = now;
