@@ -57,6 +57,8 @@ namespace MultiScanView
         private int SettingsRowCount, CurrentSettingsRow, CurrentSettingsColumn;
 
         public byte ScanControl, ScanState;
+        // Set for one poll reply at each end of scan: 1 at the idler edge (out), 2 at the motor edge (in).
+        public byte ScanFlag;
         public float Position;
         public bool ScanReady, ParkReceived, ActiveScanFlag;
         public ushort SensorStatus, ScanCtrlStatus;
@@ -136,6 +138,7 @@ namespace MultiScanView
                     float.TryParse(astrSD[2], NumberStyles.Float, CultureInfo.InvariantCulture, out Position);
                     byte.TryParse(astrSD[3], out ScanControl);
                     byte.TryParse(astrSD[4], out ScanState);
+                    byte.TryParse(astrSD[5], out ScanFlag);
                     ushort.TryParse(astrSD[6], NumberStyles.HexNumber, CultureInfo.InvariantCulture, out ScanCtrlStatus);
                     ushort.TryParse(astrSD[7], NumberStyles.HexNumber, CultureInfo.InvariantCulture, out SensorStatus);
                     GetScanMode(ref strMode, ref strState);

@@ -27,7 +27,6 @@ namespace MultiScanView
         private string SavedMode, SavedState;
         private ushort SavedSensorStatus = DEFS.SCAN_STATUS, SavedScanCtrlStatus = DEFS.SCAN_STATUS;
         private bool SavedSplice;
-        private byte SavedDirection;
         // Series of the profile, the previous scan and channel 2; the recipe lines follow them
         private const int PROFILE_SERIES = 0, PREVIOUS_SERIES = 1, SECOND_SERIES = 2;
         private List<Series> LineSeries = new List<Series>();
@@ -420,36 +419,15 @@ namespace MultiScanView
                 SetScanButton(ScanFrame.ActiveScanFlag);
                 mn.EnableStopButton();
             }
-            // A scan ends when the head turns: the profile of the finished direction is read.
-            byte bytDirection = ScanDirection();
-            if (bytDirection > 0 && SavedDirection > 0 && bytDirection != SavedDirection)
+            // At each end of scan the poll's scan flag gives the finished direction, whose profile is read.
+            if (ScanFrame.ScanFlag > 0)
             {
                 if (ScanFrame.DiagsLog != null)
                 {
                     ScanFrame.DiagsLog.EndOfScanDiags();
                 }
-                ReadNewProfile(SavedDirection, true);
+                ReadNewProfile(ScanFrame.ScanFlag, true);
             }
-            SavedDirection = bytDirection;
-        }
-
-        /// <summary>
-        /// 1 while scanning out, 2 while scanning in (fixed or auto scan, GetScanMode's states), else 0.
-        /// </summary>
-        private byte ScanDirection()
-        {
-            if (ScanFrame.ScanControl == 3 || ScanFrame.ScanControl == 4)
-            {
-                if (ScanFrame.ScanState == 4 || ScanFrame.ScanState == 5)
-                {
-                    return 1;
-                }
-                if (ScanFrame.ScanState == 6 || ScanFrame.ScanState == 7 || (ScanFrame.ScanState == 3 && ScanFrame.ScanControl == 3))
-                {
-                    return 2;
-                }
-            }
-            return 0;
         }
 
         /// <summary>
