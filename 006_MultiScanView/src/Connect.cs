@@ -561,6 +561,12 @@ namespace MultiScanView
 
          public void ReturnVersionObject(int intCount = -1, int ErrCode = 0, object Response = null)
          {
+             // Replies arrive on the comms thread; the screens change on the UI thread.
+             if (InvokeRequired)
+             {
+                 BeginInvoke((MethodInvoker)delegate { ReturnVersionObject(intCount, ErrCode, Response); });
+                 return;
+             }
              if (ErrCode == 0) // success
              {
                  mn.UpdateStatusMsg(mn.ScanFrames[intCount].VersionStr, 1);

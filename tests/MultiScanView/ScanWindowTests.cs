@@ -27,12 +27,14 @@ namespace MultiScanView.Tests
         readonly string Dir = Path.Combine(Path.GetTempPath(), "ScanWindow_" + Guid.NewGuid().ToString("N"));
         readonly SettingsXML Store = GeneralSettings.Store;
         readonly frmContainer Container;
-        readonly List<ScanFrameFixture> Frames = new List<ScanFrameFixture>();
+        ScanFrameDevice Device;
 
         public ScanWindowTests()
         {
             GeneralSettings.Store = new SettingsXML("GeneralSettings", "Test") { FileName = Path.Combine(Dir, "GeneralSettings.xml") };
             GeneralSettings.Load();
+            // The connect screen searches once when it opens, and again when the test asks.
+            GeneralSettings.AutoScanInterval = 4;
             Container = new frmContainer();
             // The licence check on Shown opens a message box (the stand-in licence server refuses).
             Container.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), Container, typeof(frmContainer).GetMethod("frmContainer_Shown", BindingFlags.NonPublic | BindingFlags.Instance));
@@ -43,7 +45,7 @@ namespace MultiScanView.Tests
         {
             Container.Close();
             Container.Dispose();
-            Frames.ForEach(f => f.Dispose());
+            Device?.Dispose();
             GeneralSettings.Store = Store;
             GeneralSettings.Load();
             if (Directory.Exists(Dir)) Directory.Delete(Dir, true);
@@ -120,29 +122,28 @@ namespace MultiScanView.Tests
             Assert.False(w[0].Bounds.IntersectsWith(w[1].Bounds));
         }
 
-        // Starts a stand-in frame per name (none: the frames already started), then adds, connects
-        // and identifies one unit per frame and shows their windows.
+        // Starts one stand-in run playing a frame per name (none: the frames already started), then
+        // connects them from the connect screen as the program does: its search lists them, all are
+        // selected, MultiConnect connects them and the version replies show their windows.
         private List<frmScan> Connect(params string[] frameNames)
         {
-            foreach (string name in frameNames)
+            frmConnect connect = Container.Connect1;
+            Label rescan = Get<Label>(connect, "labRescan");
+            ListBox list = Get<ListBox>(connect, "lstIPs");
+            Assert.True(Pump(() => rescan.Visible));
+            if (frameNames.Length > 0)
             {
-                Frames.Add(new ScanFrameFixture(name, "100" + Frames.Count));
-                // Only the container's units count as connected.
-                Frames.Last().Frame.Disconnect(true);
+                Device = new ScanFrameDevice(frameNames.SelectMany((name, i) => new[] { "127.0.1." + (i + 1), name, "100" + i }).ToArray());
+                Device.Start();
+                CommsCommonSettings.DiscoveryAddress = Device.Frames[0].Address;
             }
-            for (int i = 0; i < Frames.Count; i++)
-            {
-                Container.AddFrame(ConnectorType.Ethernet);
-                CommsInterface unit = Container.ScanFrames[i];
-                Assert.True(unit.Connect(ScanFrameDevice.TcpPort, Frames[i].Address, true, false));
-                Assert.Equal(0, Frames[i].Call(cb => unit.GetVersionOject(null, cb, i, false)));
-            }
-            CommsCommonSettings.ActiveIndex = -1;
-            Container.ShowProfile();
-            Container.Connect1.Hide();
-            List<frmScan> windows = Get<List<frmScan>>(Container, "Profiles").ToList();
-            Assert.True(Pump(() => windows.All(x => x.Visible)));
-            return windows;
+            connect.UpdateIPlist();
+            Assert.True(Pump(() => rescan.Visible && list.Items.Count == Device.Frames.Count));
+            Call(connect, "btnSelectAll_Click", null, EventArgs.Empty);
+            Call(connect, "MultiConnect");
+            Func<List<frmScan>> windows = () => Get<List<frmScan>>(Container, "Profiles");
+            Assert.True(Pump(() => !connect.Visible && windows().Count == Device.Frames.Count && windows().All(x => x.Visible)));
+            return windows().ToList();
         }
 
         private static void Click(frmScan w, string button)
