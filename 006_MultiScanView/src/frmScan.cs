@@ -119,7 +119,9 @@ namespace MultiScanView
         /// </summary>
         private void frmScan_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (blDetached)
+            // When the container closes, the window stays in the layout table for its SaveOrder;
+            // Dispose detaches it afterwards.
+            if (blDetached || e.CloseReason == CloseReason.MdiFormClosing)
             {
                 return;
             }

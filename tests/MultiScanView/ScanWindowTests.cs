@@ -43,7 +43,7 @@ namespace MultiScanView.Tests
 
         public void Dispose()
         {
-            Container.Close();
+            if (!Container.IsDisposed) Container.Close();
             Container.Dispose();
             Device?.Dispose();
             GeneralSettings.Store = Store;
@@ -120,6 +120,11 @@ namespace MultiScanView.Tests
             w = Connect();
             Assert.True(Pump(() => Container.ActiveMdiChild == w[0]));
             Assert.False(w[0].Bounds.IntersectsWith(w[1].Bounds));
+
+            // Closing the program keeps both windows' layout for the next start.
+            Container.Close();
+            GeneralSettings.Load();
+            Assert.Equal(names.OrderBy(n => n), GeneralSettings.Layout.Split(':').OrderBy(n => n));
         }
 
         // Starts one stand-in run playing a frame per name (none: the frames already started), then
