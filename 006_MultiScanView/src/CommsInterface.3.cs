@@ -124,6 +124,27 @@ namespace MultiScanView
             WriteCmd(SensorBoard, null, strCom, DefaultReply, 0, cllDetails, 1);
         }
 
+        /// <summary>
+        /// Reads the enable mask (CEN?, hexadecimal, bit i for constituent i) into ConstituentMask
+        /// and each constituent's Enabled flag.
+        /// </summary>
+        public void GetConstiuentStatus(object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
+        {
+            CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);
+            ReadStr(SensorBoard, null, "CEN?", GetConstiuentStatus_, 0, cllDetails, 1);
+        }
+        private void GetConstiuentStatus_(int intCount = -1, int ErrCode = 0, object Response = null)
+        {
+            string strMask = string.Empty;
+            CallDetails cllDetails = new CallDetails();
+            if (CollectData<string>(ref strMask, cllDetails) >= 0)
+            {
+                ConstituentMask = Convert.ToInt32(strMask, 16);
+                for (int i = 0; i < 4; i++) { Constituents.Details[i].Enabled = (ConstituentMask & (1 << i)) != 0; }
+            }
+            CallbackApp(cllDetails);
+        }
+
         public void SetConstiuentStatus(int intIndex, bool blEnable, object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
             CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);

@@ -90,6 +90,15 @@ namespace MultiScanView
         }
 
         /// <summary>
+        /// Reads a constituent's name into Constituents.Details; index 3 uses its own TNAME command.
+        /// </summary>
+        public void GetConstituentName(sbyte bytIndex, object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
+        {
+            CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);
+            ReadStr(SensorBoard, null, (bytIndex == 3) ? "TNAME?" : "NAME?" + bytIndex.ToString(), GetConstituentName_, bytIndex, cllDetails, 1);
+        }
+
+        /// <summary>
         /// Reads which constituent channel 2 shows (CH2SRC?), then that constituent's name.
         /// </summary>
         public void GetChannel2Source(object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)

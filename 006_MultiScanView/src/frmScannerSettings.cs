@@ -932,7 +932,9 @@ namespace MultiScanView
         {
             switch (intCount)
             {
-                case 1: ScanFrame.GetAnalogLimits(); ScanFrame.GetAnalogOutput(AnalogChannel, this, UpdateTabAnalogs, 2); break;
+                case 1:
+                    for (sbyte i = 0; i < 4; i++) { ScanFrame.GetConstituentName(i); }
+                    ScanFrame.GetAnalogLimits(); ScanFrame.GetAnalogOutput(AnalogChannel, this, UpdateTabAnalogs, 2); break;
                 case 2: UpdateTabAnalogsDisplay(); break;
             }
         }

@@ -1408,8 +1408,10 @@ namespace MultiScanView
             switch (intCount)
             {
                 // Only the units-limit request carries the callback. The display is built when its
-                // reply arrives.
-                case 1: ScanFrame.GetContituentLimits(); ScanFrame.GetContituentUnitsLimits(this, UpdateTabEngineering, 11); break;
+                // reply arrives, after the names, units and enable mask asked for before it.
+                case 1:
+                    for (sbyte i = 0; i < 4; i++) { ScanFrame.GetConstituentName(i); ScanFrame.GetConstituentUnits(i); }
+                    ScanFrame.GetConstiuentStatus(); ScanFrame.GetContituentLimits(); ScanFrame.GetContituentUnitsLimits(this, UpdateTabEngineering, 11); break;
                 case 11: UpdateTabEngineeringDisplay();
             break;
             }

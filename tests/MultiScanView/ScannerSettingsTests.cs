@@ -128,6 +128,22 @@ namespace MultiScanView.Tests
         }
 
         [Fact]
+        public void AnalogSourceShowsTheChosenConstituentsName()
+        {
+            Open("tabAnalogs");
+            Label source = Get<Label>("labSource");
+            Assert.True(Pump(() => source.Text == "Moisture"));
+
+            // Each click moves the output on to the next of the four constituents.
+            foreach (string name in new[] { "Fat", "Protein", "Temperature" })
+            {
+                Call("labSource_Click", null, EventArgs.Empty);
+                Assert.True(Pump(() => source.Text == name), name);
+            }
+            Assert.Equal("3", Fixture.Unit.Command("AOSRC?1"));
+        }
+
+        [Fact]
         public void DiagnosticsLoggingWritesItsFile()
         {
             GeneralSettings.LogPath = Dir;

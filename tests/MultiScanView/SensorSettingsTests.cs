@@ -90,11 +90,12 @@ namespace MultiScanView.Tests
         [Fact]
         public void ConstituentRenamedAndSwitchedOff()
         {
-            // Nothing reads the enable mask into the cache: start from constituent 1 shown enabled.
-            Fixture.Frame.Constituents.Details[1].Enabled = true;
+            // The tab shows the four names and units the sensor holds, and CEN? F: all enabled.
             Open("tabEngineering");
             TextBox name = Get<TextBox>("txtConst1");
-            Assert.True(Pump(() => Get<Label>("labEnable1").Text == "Disable" && Fixture.Frame.ConstituentMax == 20));
+            Assert.True(Pump(() => Get<TextBox>("txtConst2").Text == "Protein" && Get<TextBox>("txtConst3").Text == "Temperature"
+                && Get<TextBox>("txtUnits3").Text == "C" && Get<TextBox>("txtUnits2").Text == "%" && Fixture.Frame.ConstituentMax == 20));
+            Assert.All(new[] { "labEnable0", "labEnable1", "labEnable2", "labEnable3" }, l => Assert.Equal("Disable", Get<Label>(l).Text));
 
             name.Text = "Water";
             Call("txtConst1_Validating", null, new CancelEventArgs());
@@ -103,9 +104,13 @@ namespace MultiScanView.Tests
             Call("txtConst1_Validating", null, new CancelEventArgs());
             Assert.Equal("Water", name.Text);
 
-            Call("labEnable1_Click", null, EventArgs.Empty);
-            Assert.True(Pump(() => Get<Label>("labEnable1").Text == "Enable" && name.ReadOnly));
-            Assert.Equal("D", Fixture.Unit.Command("$1CEN?"));
+            // Disable clears constituent 2's bit of the mask, Enable sets it again.
+            Call("labEnable2_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => Get<Label>("labEnable2").Text == "Enable" && Get<TextBox>("txtConst2").ReadOnly));
+            Assert.Equal("B", Fixture.Unit.Command("$1CEN?"));
+            Call("labEnable2_Click", null, EventArgs.Empty);
+            Assert.True(Pump(() => Get<Label>("labEnable2").Text == "Disable" && !Get<TextBox>("txtConst2").ReadOnly));
+            Assert.Equal("F", Fixture.Unit.Command("$1CEN?"));
         }
 
         [Fact]
