@@ -135,6 +135,7 @@ namespace MultiScanView
                 string[] astrSD = strSD.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 if (astrSD.Length >= 8)
                 {
+                    float.TryParse(astrSD[0], NumberStyles.Float, CultureInfo.InvariantCulture, out Constituents.Details[0].Single);
                     float.TryParse(astrSD[2], NumberStyles.Float, CultureInfo.InvariantCulture, out Position);
                     byte.TryParse(astrSD[3], out ScanControl);
                     byte.TryParse(astrSD[4], out ScanState);

@@ -384,7 +384,7 @@ namespace MultiScanView
                 case 1:
                     if (CollectData(ref fltTest, theResponse) >= 0)
                     {
-                        Channel1Avg = fltTest;
+                        Channel1Avg = Constituents.Details[0].Average = fltTest;
                     }
                     ReadFloat(ScanController, null, "TAVG?", GetAverages_, 2, theResponse);
                     break;

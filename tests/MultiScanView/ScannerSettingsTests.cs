@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -116,6 +117,10 @@ namespace MultiScanView.Tests
         {
             Open("tabDiags");
             Assert.True(Pump(() => Get<Label>("labIdlerEnd").Text == "1200"));
+            // The profile reading is the poll's first field, the average the frame's MAVG?: here both
+            // are the mean of the profile.
+            string avg = float.Parse(Fixture.Unit.Command("MAVG?"), CultureInfo.InvariantCulture).ToString("F2", Fixture.Frame.curCulture);
+            Assert.True(Pump(() => Get<Label>("labProfile1Value").Text == avg && Get<Label>("labAverageValue").Text == avg), avg);
 
             MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0);
             Call("pbxJogRight_MouseDown", null, click);
