@@ -1181,9 +1181,9 @@ namespace MultiScanView
                 // (CalIndex) cannot be deleted.
                 case 1: if (ScanFrame.CalCount > 1 && CalEditIndex != ScanFrame.CalIndex) { ScanFrame.DeleteCal(CalEditIndex, this, RemoveCalibration, 2); } else { blAddingOrSubtracting = false; } break;
                 // Removes by the list row, which matches CalEditIndex through INDEX_OFFSET while
-                // the list is bound, on the UI thread that shows it. ResetList then lowers CalCount,
-                // or rebuilds on a refusal.
-                case 2: if (ErrCode == 0) { this.Invoke(new MethodInvoker(() => ScanFrame.CalibrationList.RemoveItem(listBox1.SelectedIndex))); } ResetList(1, ErrCode); blAddingOrSubtracting = false; break;
+                // the list is bound, on the UI thread that shows it, then selects and shows the row
+                // RemoveItem gives. ResetList then lowers CalCount, or rebuilds on a refusal.
+                case 2: if (ErrCode == 0) { this.Invoke(new MethodInvoker(() => { CalEditIndex = ScanFrame.CalibrationList.RemoveItem(listBox1.SelectedIndex) + ScanFrame.INDEX_OFFSET; BindList(true); ScanFrame.GetProductName(CalEditIndex, this, ListChanged, 0); })); } ResetList(1, ErrCode); blAddingOrSubtracting = false; break;
             }
         }
         #endregion //Misc routines

@@ -52,9 +52,18 @@ namespace MultiScanView.Tests
             Call("txtProductName_Validating", null, new CancelEventArgs());
             Assert.True(Pump(() => Fixture.Unit.Command("$1PROD?3") == "Wheat" && list.Items.Count == 3 && list.GetItemText(list.Items[2]) == "3. Wheat"), "renamed");
 
+            // Deleting calibration 2 shows calibration 1, and the next value typed reaches it.
+            list.SelectedIndex = 1;
+            Assert.True(Pump(() => name.Text == "Calibration 2" && !Get<bool>("blUpdatingParams")), "selected 2");
             Call("btnDelete_Click", null, EventArgs.Empty);
-            Assert.True(Pump(() => list.Items.Count == 2 && Idle()), "deleted");
+            Assert.True(Pump(() => list.Items.Count == 2 && Idle() && list.SelectedIndex == 0 && name.Text == "Calibration 1"), "deleted");
             Assert.Equal(2, Fixture.Frame.CalCount);
+            Assert.Equal("Wheat", Fixture.Unit.Command("$1PROD?2"));
+            TextBox zero = Get<TextBox>("txtZero1");
+            zero.Text = 1.5f.ToString(CultureInfo.CurrentCulture);
+            Call("txtZero1_Validating", null, new CancelEventArgs());
+            Assert.True(Pump(() => Stored("$1ZERO?1 0") == 1.5f));
+            Assert.Equal(-20f, Stored("$1ZERO?2 0"));
 
             // The next one added is calibration 3 again.
             Call("btnAdd_Click", null, EventArgs.Empty);
