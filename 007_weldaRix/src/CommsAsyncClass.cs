@@ -943,7 +943,8 @@ namespace weldaRix
             if (string.IsNullOrEmpty(strCmd))
             {
                 PeekerResponse = CommFun.Translate("Command request empty");
-                CallbackApp(cd);
+                // Answered off the caller's thread, after the send returns, as a reply would be.
+                ThreadPool.QueueUserWorkItem(o => CallbackApp(cd));
                 return;
             }
             Queue(NewRequest(Encoding.UTF8.GetBytes(strCmd + "\r"), false, typeof(string), PeekerReply, 0, cd));

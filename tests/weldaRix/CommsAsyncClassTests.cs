@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using weldaRix;
 using Xunit;
 
@@ -216,12 +217,27 @@ namespace MultiScanView.Tests
         {
             Socket dev;
             Unit unit = Connect(out dev);
-            Result shown = new Result();
-            unit.SendPeekerCommand("$3VER?", null, shown.On);
-            Assert.Equal("$3VER?\r", ReceiveText(dev));
-            Send(dev, "3.06a\r");
-            shown.Wait();
-            Assert.Equal("3.06a", unit.PeekerResponse);
+            CommsCommonSettings.ActiveIndex = 0;
+            using (frmPeeker peeker = new frmPeeker(new List<CommsAsyncClass> { unit }))
+            {
+                peeker.Show();
+                Button transmit = FormTestHelpers.Get<Button>(peeker, "btnTransmit");
+                ComboBox command = FormTestHelpers.Get<ComboBox>(peeker, "cmbTransmit"), shown = FormTestHelpers.Get<ComboBox>(peeker, "cmbReceive");
+
+                // An empty command is answered at once, and Transmit comes back for the next one.
+                FormTestHelpers.Call(peeker, "btnTransmit_Click", null, EventArgs.Empty);
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 1));
+                Assert.True(FormTestHelpers.Pump(() => transmit.Enabled));
+
+                command.Text = "$3VER?";
+                FormTestHelpers.Call(peeker, "btnTransmit_Click", null, EventArgs.Empty);
+                Assert.False(transmit.Enabled);
+                Assert.Equal("$3VER?\r", ReceiveText(dev));
+                Send(dev, "3.06a\r");
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 2 && transmit.Enabled));
+                Assert.Equal("3.06a", shown.Items[1]);
+                peeker.Close();
+            }
             unit.Disconnect(true);
         }
 
