@@ -140,7 +140,7 @@ namespace SqLiteInterface
                     // update query column syntax
                     case qType.Update:
                         if (qValues.Length == 0)
-                            qValues.Append("SET ");
+                            qBuilder.Append(qValues.Append("SET "));
                         for (int i = 0; i < Sets.Count; i++)
                         {
                             qBuilder.Append(strSpacer + Sets[i].Column.Name + " = " + Sets[i].Value);

@@ -79,8 +79,30 @@ namespace MultiScanView.Tests
             q.Columns(id, reading);
             q.InsertValues("1");
             q.InsertValues("2.5");
-            Assert.Equal("INSERT INTO tblReadings (ID ,Reading )  Values(1 ,2.5 );", q.Query());
+            string insert = q.Query();
+            Assert.Equal("INSERT INTO tblReadings (ID ,Reading )  Values(1 ,2.5 );", insert);
             Assert.Equal(string.Empty, new SqLiteFunc.QryBuilder().Query());
+
+            q = new SqLiteFunc.QryBuilder();
+            q.Update("tblReadings");
+            q.Set(new List<SqLiteFunc.clsSetList> { new SqLiteFunc.clsSetList(reading, "100.5") });
+            string update = q.Query();
+            Assert.Equal("UPDATE tblReadings SET Reading = 100.5 ;", update);
+
+            // The statements run as written.
+            string folder = Path.Combine(Path.GetTempPath(), "msv-qry-" + Guid.NewGuid().ToString("N"));
+            try
+            {
+                var db = new DatabaseIO("test.db", folder);
+                Assert.True(db.ExecuteNonQuery(insert));
+                Assert.True(db.ExecuteNonQuery(update));
+                Assert.Equal("100.5", db.ExecuteScalar("SELECT Reading FROM tblReadings WHERE ID = 1"));
+            }
+            finally
+            {
+                if (Directory.Exists(folder))
+                    Directory.Delete(folder, true);
+            }
         }
 
         [Fact]
