@@ -85,8 +85,7 @@ namespace MultiScanView
 
         public void GetConstiuent1(object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
-            CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);
-            ReadStr(SensorBoard, null, "NAME?0", GetConstituentName_, 0, cllDetails, 1);
+            GetConstituentName(0, obj, outCall, intCount, confirmCommand);
         }
 
         /// <summary>
