@@ -518,9 +518,12 @@ namespace MultiScanView
 
                                  intConnectionsTried--;
                                  // This covers the case where the final pending attempt fails
-                                 // after earlier units have already replied.
+                                 // after earlier units have already replied: it ends the connect
+                                 // as ReturnVersionObject does.
                                  if ((intConnectionsTried == 0) && mn.AnyConnected)
                                  {
+                                     mn.ShowProfile();
+                                     mn.SettingsEnabled = true;  // Enable next state
                                      this.Hide();
                                  }
                              }

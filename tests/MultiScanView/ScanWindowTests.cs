@@ -127,10 +127,27 @@ namespace MultiScanView.Tests
             Assert.Equal(names.OrderBy(n => n), GeneralSettings.Layout.Split(':').OrderBy(n => n));
         }
 
+        [Fact]
+        public void UnitsThatConnectGetTheirWindowsWhenTheLastSelectedCannotBeReached()
+        {
+            frmScan w = Connect(1, "Frame A", "Frame B").Single();
+            Assert.Equal("Frame A", w.Text);
+            Assert.True(Pump(() => Get<Chart>(w, "chart1").Series[0].Points.Count == 20));
+            Assert.True(Container.SettingsEnabled);
+
+            // The global disconnect brings the connect screen back.
+            Call(Container, "DisConnectAll");
+            Assert.True(Pump(() => Container.Connect1.Visible && Container.ScanFrames.Count == 0));
+        }
+
+        private List<frmScan> Connect(params string[] frameNames) => Connect(-1, frameNames);
+
         // Starts one stand-in run playing a frame per name (none: the frames already started), then
         // connects them from the connect screen as the program does: its search lists them, all are
-        // selected, MultiConnect connects them and the version replies show their windows.
-        private List<frmScan> Connect(params string[] frameNames)
+        // selected, MultiConnect connects them and the version replies show their windows. The frame
+        // at index stopped (-1: none) stops once listed; its error box is answered when it is the
+        // last attempt pending.
+        private List<frmScan> Connect(int stopped, params string[] frameNames)
         {
             frmConnect connect = Container.Connect1;
             Label rescan = Get<Label>(connect, "labRescan");
@@ -145,10 +162,18 @@ namespace MultiScanView.Tests
             connect.UpdateIPlist();
             Assert.True(Pump(() => rescan.Visible && list.Items.Count == Device.Frames.Count));
             Call(connect, "btnSelectAll_Click", null, EventArgs.Empty);
+            System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+            answer.Tick += (s, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Error");
+                if (box != null && Get<int>(connect, "intConnectionsTried") == 1) { answer.Stop(); box.Close(); }
+            };
+            if (stopped >= 0) { Device.Frames[stopped].Dispose(); answer.Start(); }
             Call(connect, "MultiConnect");
-            Func<List<frmScan>> windows = () => Get<List<frmScan>>(Container, "Profiles");
-            Assert.True(Pump(() => !connect.Visible && windows().Count == Device.Frames.Count && windows().All(x => x.Visible)));
-            return windows().ToList();
+            answer.Dispose();
+            Func<List<frmScan>> windows = () => Get<List<frmScan>>(Container, "Profiles").Where(x => x.Visible).ToList();
+            Assert.True(Pump(() => !connect.Visible && windows().Count == Device.Frames.Count - (stopped >= 0 ? 1 : 0)));
+            return windows();
         }
 
         private static void Click(frmScan w, string button)
