@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Runtime.CompilerServices;
 using Xunit;
 
@@ -19,6 +21,11 @@ namespace MultiScanView.Tests
         internal static void AskThisMachine()
         {
             weldaRix.CommsCommonSettings.DiscoveryAddress = "127.0.0.1";
+            // With no sound card, Mono's player of the program's sounds spins for ever on a pool
+            // thread, which starves the replies; the tests' sounds go to ALSA's null device.
+            string strSoundConf = Path.Combine(Path.GetTempPath(), "MultiScanView.Tests.asound.conf");
+            File.WriteAllText(strSoundConf, "pcm.!default { type null }\n");
+            Environment.SetEnvironmentVariable("ALSA_CONFIG_PATH", strSoundConf);
         }
     }
 }
