@@ -138,7 +138,7 @@ namespace MultiScanView
         }
         /// <summary>
         /// Uploads every row of SettingsDatatable to the scan controller, after clearing its stored
-        /// settings with EECLR. A null table reports a protocol timeout to the caller.
+        /// settings with EECLR. A null or empty table reports a protocol timeout to the caller.
         /// </summary>
         public void UploadScanControllerDataSet(Object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
@@ -156,6 +156,11 @@ namespace MultiScanView
                     CurrentSettingsRow = -1;
                     CurrentSettingsColumn = SettingsDatatable.Columns.Count + 1;
                     WriteCmd(this.ScanController, null, "EECLR", UploadScanControllerDataSet_, 1, cd);
+                }
+                else
+                {
+                    cd.ErrorCode = CommError.RECEIVE_TIMEOUT;
+                    CallbackApp(cd);
                 }
             }
             else
@@ -257,6 +262,11 @@ namespace MultiScanView
                     CurrentSettingsRow = -1;
                     CurrentSettingsColumn = SettingsDatatable.Columns.Count + 1;
                     WriteCmd(this.SensorBoard, null, "EECLR", UploadSensorDataSet_, 1, cd);
+                }
+                else
+                {
+                    cd.ErrorCode = CommError.RECEIVE_TIMEOUT;
+                    CallbackApp(cd);
                 }
             }
             else

@@ -674,11 +674,14 @@ namespace MultiScanView
             switch (intCount)
             {
                 case 1:
-                    // When the first read fails, no callback is made here, so the caller gets no
-                    // reply.
+                    // When the first read fails, the caller is called back with its error.
                     if (CollectData(ref Constituent0Array, theResponse) >= 0)
                     {
                         ReadFloatArray(3, null, "ZONES?T", ReadProfile_, 2, theResponse);
+                    }
+                    else
+                    {
+                        CallbackApp(theResponse);
                     }
 
                     break;

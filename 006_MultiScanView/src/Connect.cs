@@ -537,10 +537,11 @@ namespace MultiScanView
                      }
 
                      // Remove bogus IP addresses from list of selected items for next connect run.
-                     for (int x = 0; x < i; x++)
+                     // x counts selected items; the last goes first, so the earlier ones keep their place.
+                     for (int x = i - 1; x >= 0; x--)
                      {
                          if (blSelected[x])
-                             lstIPs.SetSelected(x, false);
+                             lstIPs.SetSelected(lstIPs.SelectedIndices[x], false);
                      }
 
                      // The comms library settings are copied and saved only when at least one unit
@@ -581,8 +582,10 @@ namespace MultiScanView
              {
                  string strErrMessage = (string)Response;
                  mn.UpdateStatusMsg(Response + " " + mn.ScanFrames[intCount].ProductDetails.IP, 1);
+                 // The frame stays in the list, unconnected, as after a failed connect, so the
+                 // other frames keep the indexes their replies carry.
                  mn.ScanFrames[intCount].Disconnect(true, "");
-                 mn.RemoveFrame(intCount);
+                 mn.AnyConnected = mn.ScanFrames.Exists(f => f.Connected);
              }
 
              intConnectionsTried--;

@@ -278,16 +278,23 @@ namespace MultiScanView
         #region Silent Save
 
         /// <summary>
-        /// Attempts a save first; save failures are swallowed by CheckSave, so unsaved rows can be
-        /// lost here.
+        /// Attempts a save first; when it fails the unsaved rows stay and false is returned.
         /// </summary>
         public bool Clear()
         {
             try
             {
-                CheckSave();
+                lock (TableLock)
+                {
+                    CheckSave();
 
-                LogSource.Clear();
+                    if (HasData & !TableSaved)
+                    {
+                        return false;
+                    }
+
+                    LogSource.Clear();
+                }
 
                 return true;
             }

@@ -64,11 +64,11 @@ namespace MultiScanView
         private void DiagnosticTimer_Elapsed_Return(int intCount = -1, int ErrCode = 0, Object Response = null)
         {
             // A failed read logs nothing; the tick is skipped rather than written with partial
-            // values.
+            // values. A reply that arrives after Close finds no log and is dropped.
             if (ErrCode == 0)
             {
                 string[] strValues = PackageDiagValues();
-                LogDiags.AddRowToTable(strValues);
+                LogDiags?.AddRowToTable(strValues);
             }
         }
 

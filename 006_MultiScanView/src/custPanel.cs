@@ -34,9 +34,10 @@ namespace MultiScanView
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            // Draws around the clip rectangle, so a partial repaint frames only the invalidated
-            // area; a 2-pixel pen centred on the edge is half clipped.
-            e.Graphics.DrawRectangle(new Pen(new SolidBrush(this.colorBorder), 2), e.ClipRectangle);
+            // Draws around the panel's edges; a 2-pixel pen centred on the edge is half clipped.
+            using (SolidBrush brush = new SolidBrush(this.colorBorder))
+            using (Pen pen = new Pen(brush, 2))
+                e.Graphics.DrawRectangle(pen, this.ClientRectangle);
         }
         /// <summary>
         /// Transparent by default, so no border shows until a colour is set.
@@ -44,7 +45,7 @@ namespace MultiScanView
         public Color BorderColor
         {
             get { return this.colorBorder; }
-            set { this.colorBorder = value; }
+            set { this.colorBorder = value; this.Invalidate(); }
         }
     }
 }

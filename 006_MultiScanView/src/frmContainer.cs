@@ -251,7 +251,7 @@ namespace MultiScanView
                 }
                 else
                 {
-                    Language.Translate("Version");
+                    BetaVersion = Language.Translate("Version");
                 }
                 this.Text = value.ToString() + " " + BetaVersion + " " + AppVersion;
             }
@@ -924,7 +924,8 @@ namespace MultiScanView
             else if (e.KeyData == (Keys.X | Keys.Control))
             {
                 e.SuppressKeyPress = true;
-                ScanFrames[CommsCommonSettings.ActiveIndex].MainScreen.Close();
+                if (CommsCommonSettings.ActiveIndex >= 0 && CommsCommonSettings.ActiveIndex < ScanFrames.Count)
+                    ScanFrames[CommsCommonSettings.ActiveIndex].MainScreen.Close();
             }
             else if (e.KeyData == (Keys.K | Keys.Control))
             {
@@ -1237,7 +1238,8 @@ namespace MultiScanView
         //Reset scan frames to initial layout
         public void ArrangeWindows(bool Initialise = false)
         {
-            toolStrip1.Visible = true;
+            // The toolbar stays hidden while no unit has a window.
+            toolStrip1.Visible = Profiles.Count > 0;
 
             tsTile.Text = (GeneralSettings.TileVertical == true ? Language.Translate("Tile Windows Horizontally") : Language.Translate("Tile Windows Vertically"));
             if (Profiles.Count > 0)

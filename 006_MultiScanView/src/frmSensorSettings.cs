@@ -318,13 +318,15 @@ namespace MultiScanView
             }
             txtSpan1.Text = ScanFrame.Span1.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture);
             txtSpan2.Text = ScanFrame.Span2.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture);
-            // A new ToolTip is created on every refresh, so each call adds another component.
+            // Each refresh replaces the ToolTips and disposes the ones before.
+            tlTipSpan.Dispose();
             tlTipSpan = new ToolTip();
             tlTipSpan.SetToolTip(txtSpan1, Language.Translate("Span Min") + ": " + ScanFrame.SpanMin.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.SpanMax.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture));
             tlTipSpan.SetToolTip(txtSpan2, Language.Translate("Span Min") + ": " + ScanFrame.SpanMin.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.SpanMax.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture));
 
             txtZero1.Text = ScanFrame.Zero1.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture);
             txtZero2.Text = ScanFrame.Zero2.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture);
+            tlTipZero.Dispose();
             tlTipZero = new ToolTip();
             tlTipZero.SetToolTip(txtZero1, Language.Translate("Zero Min") + ": " + ScanFrame.ZeroMin.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.ZeroMax.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture));
             tlTipZero.SetToolTip(txtZero2, Language.Translate("Zero Min") + ": " + ScanFrame.ZeroMin.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.ZeroMax.ToString(ScanFrame.PrecisionFormat, ScanFrame.curCulture));
@@ -333,12 +335,14 @@ namespace MultiScanView
             // PrecisionFormat.
             txtAlarmHi1.Text = ScanFrame.AlarmHi1.ToString("F2", ScanFrame.curCulture);
             txtAlarmHi2.Text = ScanFrame.AlarmHi2.ToString("F2", ScanFrame.curCulture);
+            tlTipAlarmHi.Dispose();
             tlTipAlarmHi = new ToolTip();
             tlTipAlarmHi.SetToolTip(txtAlarmHi1, Language.Translate("AlrHi Min") + ": " + ScanFrame.AlarmHiMin.ToString("F2", ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.AlarmHiMax.ToString("F2", ScanFrame.curCulture));
             tlTipAlarmHi.SetToolTip(txtAlarmHi2, Language.Translate("AlrHi Min") + ": " + ScanFrame.AlarmHiMin.ToString("F2", ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.AlarmHiMax.ToString("F2", ScanFrame.curCulture));
 
             txtAlarmLo1.Text = ScanFrame.AlarmLo1.ToString("F2", ScanFrame.curCulture);
             txtAlarmLo2.Text = ScanFrame.AlarmLo2.ToString("F2", ScanFrame.curCulture);
+            tlTipAlarmLo.Dispose();
             tlTipAlarmLo = new ToolTip();
             tlTipAlarmLo.SetToolTip(txtAlarmLo1, Language.Translate("AlrLo Min") + ": " + ScanFrame.AlarmLoMin.ToString("F2", ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.AlarmLoMax.ToString("F2", ScanFrame.curCulture));
             tlTipAlarmLo.SetToolTip(txtAlarmLo2, Language.Translate("AlrLo Min") + ": " + ScanFrame.AlarmLoMin.ToString("F2", ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.AlarmLoMax.ToString("F2", ScanFrame.curCulture));
@@ -415,6 +419,7 @@ namespace MultiScanView
             }
             // The target is shown as the sensor sent it, unformatted.
             txtRpmTarget.Text = ScanFrame.RPMTarget;
+            tlTipRPM.Dispose();
             tlTipRPM = new ToolTip();
             tlTipRPM.SetToolTip(txtRpmTarget, Language.Translate("RPM Min") + ": " + ScanFrame.RPMMin.ToString("F1", ScanFrame.curCulture) + Language.Translate("Max") + ": " + ScanFrame.RPMMax.ToString("F1", ScanFrame.curCulture));
         }
@@ -430,6 +435,7 @@ namespace MultiScanView
                 return;
             }
             txtProductName.Text = ScanFrame.ProdName;
+            tlTipProductMax.Dispose();
             tlTipProductMax = new ToolTip();
             tlTipProductMax.SetToolTip(txtProductName, Language.Translate("Max Length") + ": " + ScanFrame.ProdNameMax);
         }
@@ -449,6 +455,7 @@ namespace MultiScanView
             grpConstituent2.Text = ScanFrame.Constituents.Details[ScanFrame.Channel2ConstituentIndex].Name;
             txtDamp1.Text = ScanFrame.Damp1.ToString("F1",ScanFrame.curCulture);
             txtDamp2.Text = ScanFrame.Damp2.ToString("F1",ScanFrame.curCulture);
+            tlTipDamp.Dispose();
             tlTipDamp = new ToolTip();
             tlTipDamp.SetToolTip(txtDamp1, Language.Translate("Min") + ": " + ScanFrame.DampLimitsMin + "  Max: " + ScanFrame.DampLimitsMax);
             tlTipDamp.SetToolTip(txtDamp2, Language.Translate("Min") + ": " + ScanFrame.DampLimitsMin + "  Max: " + ScanFrame.DampLimitsMax);
@@ -1454,10 +1461,13 @@ namespace MultiScanView
             txtUnits2.ReadOnly = !ScanFrame.Constituents.Details[2].Enabled;
             txtUnits3.ReadOnly = !ScanFrame.Constituents.Details[3].Enabled;
 
+            tlTipUnits.Dispose();
             tlTipUnits = new ToolTip();
             tlTipUnits.SetToolTip(txtUnits0, Language.Translate("Max") + ": " + ScanFrame.ConstituentUnitMax);
             tlTipUnits.SetToolTip(txtUnits1, Language.Translate("Max") + ": " + ScanFrame.ConstituentUnitMax);
             tlTipUnits.SetToolTip(txtUnits2, Language.Translate("Max") + ": " + ScanFrame.ConstituentUnitMax);
+            tlTipUnits.SetToolTip(txtUnits3, Language.Translate("Max") + ": " + ScanFrame.ConstituentUnitMax);
+            tlTipConstituents.Dispose();
             tlTipConstituents = new ToolTip();
             tlTipConstituents.SetToolTip(txtConst0, Language.Translate("Max") + ": " + ScanFrame.ConstituentMax);
             tlTipConstituents.SetToolTip(txtConst1, Language.Translate("Max") + ": " + ScanFrame.ConstituentMax);

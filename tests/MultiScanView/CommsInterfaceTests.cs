@@ -108,6 +108,10 @@ namespace MultiScanView.Tests
                 Assert.Equal(0, f.Call(cb => f.Frame.ReadProfile(0, bytZones, 20, null, cb)));
                 Assert.Equal(first, f.Frame.PrevMoistureArray.Take(bytZones));
                 Assert.NotEqual(first, f.Frame.Constituent0Array.Take(bytZones));
+
+                // A frame that stops answering gives the reader its error.
+                f.Unit.Dispose();
+                Assert.Equal(CommError.RECEIVE_TIMEOUT, f.Call(cb => f.Frame.ReadProfile(0, bytZones, 20, null, cb)));
             }
         }
 
@@ -129,6 +133,10 @@ namespace MultiScanView.Tests
                 Assert.Equal(7.25f, blSensor ? f.Frame.Span1 : f.Frame.ScanAlarmHi1);
                 Assert.Equal(0, f.Call(cb => f.Frame.GenCommand((byte)(blSensor ? 1 : 3), "PROD?2", null, cb)));
                 Assert.Equal(blSensor ? "Calibration 2" : "Recipe 2", f.LastResponse);
+
+                // A file with no rows uploads nothing and reports it.
+                f.Frame.SettingsDatatable = f.Frame.SettingsDatatable.Clone();
+                Assert.Equal(CommError.RECEIVE_TIMEOUT, f.Call(cb => { if (blSensor) { f.Frame.UploadSensorDataSet(null, cb); } else { f.Frame.UploadScanControllerDataSet(null, cb); } }));
             }
         }
 

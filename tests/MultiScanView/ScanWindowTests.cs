@@ -127,27 +127,31 @@ namespace MultiScanView.Tests
             Assert.Equal(names.OrderBy(n => n), GeneralSettings.Layout.Split(':').OrderBy(n => n));
         }
 
-        [Fact]
-        public void UnitsThatConnectGetTheirWindowsWhenTheLastSelectedCannotBeReached()
+        // The last selected unit can't be reached, or the first refuses its version request.
+        [Theory]
+        [InlineData(1, false, "Frame A")]
+        [InlineData(0, true, "Frame B")]
+        public void UnitsThatConnectGetTheirWindowsWhenAnotherSelectedFails(int failing, bool blRefuse, string strShown)
         {
-            frmScan w = Connect(1, "Frame A", "Frame B").Single();
-            Assert.Equal("Frame A", w.Text);
+            frmScan w = Connect(failing, blRefuse, "Frame A", "Frame B").Single();
+            Assert.Equal(strShown, w.Text);
             Assert.True(Pump(() => Get<Chart>(w, "chart1").Series[0].Points.Count == 20));
             Assert.True(Container.SettingsEnabled);
+            Assert.False(Container.ScanFrames[failing].Connected);
 
             // The global disconnect brings the connect screen back.
             Call(Container, "DisConnectAll");
             Assert.True(Pump(() => Container.Connect1.Visible && Container.ScanFrames.Count == 0));
         }
 
-        private List<frmScan> Connect(params string[] frameNames) => Connect(-1, frameNames);
+        private List<frmScan> Connect(params string[] frameNames) => Connect(-1, false, frameNames);
 
         // Starts one stand-in run playing a frame per name (none: the frames already started), then
         // connects them from the connect screen as the program does: its search lists them, all are
         // selected, MultiConnect connects them and the version replies show their windows. The frame
-        // at index stopped (-1: none) stops once listed; its error box is answered when it is the
-        // last attempt pending.
-        private List<frmScan> Connect(int stopped, params string[] frameNames)
+        // at index failing (-1: none) refuses its version request, or else stops once listed; its
+        // error box is answered when it is the last attempt pending.
+        private List<frmScan> Connect(int failing, bool blRefuse, params string[] frameNames)
         {
             frmConnect connect = Container.Connect1;
             Label rescan = Get<Label>(connect, "labRescan");
@@ -168,11 +172,12 @@ namespace MultiScanView.Tests
                 Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Error");
                 if (box != null && Get<int>(connect, "intConnectionsTried") == 1) { answer.Stop(); box.Close(); }
             };
-            if (stopped >= 0) { Device.Frames[stopped].Dispose(); answer.Start(); }
+            if (failing >= 0 && blRefuse) { Device.Frames[failing].Command("VER=?1"); }
+            else if (failing >= 0) { Device.Frames[failing].Dispose(); answer.Start(); }
             Call(connect, "MultiConnect");
             answer.Dispose();
             Func<List<frmScan>> windows = () => Get<List<frmScan>>(Container, "Profiles").Where(x => x.Visible).ToList();
-            Assert.True(Pump(() => !connect.Visible && windows().Count == Device.Frames.Count - (stopped >= 0 ? 1 : 0)));
+            Assert.True(Pump(() => !connect.Visible && windows().Count == Device.Frames.Count - (failing >= 0 ? 1 : 0)));
             return windows();
         }
 

@@ -31,6 +31,8 @@ namespace MultiScanView.Tests
                     Assert.True(container.KeyPreview);
                     Assert.NotEqual(logComms, GeneralSettings.LogComms);
                     Assert.True(File.Exists(GeneralSettings.Store.FileName));
+                    // Ctrl+X with no unit connected has no screen to close.
+                    typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(container, new object[] { new KeyEventArgs(Keys.Control | Keys.X) });
 
                     CommsCommonSettings.CommsFilePath = string.Empty;
                     Assert.False(container.WriteErrorLog("lost"));

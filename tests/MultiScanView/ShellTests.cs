@@ -1,8 +1,10 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CustomIO;
 using SettingsHandler;
@@ -145,6 +147,43 @@ namespace MultiScanView.Tests
             log.Rows.Add("2", "c");
             Assert.True(CustIO.ExportCsv(log, "Unit.CSV", ref path, false));
             Assert.Equal(new[] { "No,Value", "1,\"a,b\"", "2,c" }, File.ReadAllLines(Path.Combine(path, "Unit.CSV")));
+        }
+
+        [Fact]
+        public void LogClearKeepsTheRowsItCouldNotSave()
+        {
+            string logPath = GeneralSettings.LogPath;
+            try
+            {
+                GeneralSettings.LogPath = Dir;
+                DatatableLogging log = new DatatableLogging("Diagnostics", "Unit", 1, new[] { "Value" }, 60);
+                log.AddRowToTable(new object[] { "1" });
+                Assert.True(log.SaveTable());
+                // The log's file turns into a folder, so the save before the clear fails.
+                string file = Directory.GetFiles(Dir).Single();
+                File.Delete(file);
+                Directory.CreateDirectory(file);
+                log.AddRowToTable(new object[] { "2" });
+                Assert.False(log.Clear());
+                Assert.True(log.HasData);
+            }
+            finally
+            {
+                GeneralSettings.LogPath = logPath;
+            }
+        }
+
+        [Fact]
+        public void PanelBorderFramesThePanelOnAPartialRepaint()
+        {
+            using (custPanel panel = new custPanel { Size = new Size(100, 50), BorderColor = Color.Red })
+            using (Bitmap bmp = new Bitmap(100, 50))
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                typeof(custPanel).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { new PaintEventArgs(g, new Rectangle(50, 0, 50, 50)) });
+                Assert.Equal(Color.Red.ToArgb(), bmp.GetPixel(0, 25).ToArgb());
+                Assert.NotEqual(Color.Red.ToArgb(), bmp.GetPixel(50, 25).ToArgb());
+            }
         }
 
         [Fact]
