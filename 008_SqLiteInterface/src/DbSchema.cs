@@ -85,6 +85,9 @@ namespace SqLiteInterface
                 this.queryType = qType.Select;
                 this.strTable = table;
                 this.qBuilder = new StringBuilder("SELECT ");
+                this.TableApplied = false;
+                this.strPlural = string.Empty;
+                this.blClosingBraceNeeded = false;
                 this.qJoin = new StringBuilder();
                 this.qGroup = new StringBuilder();
             }
@@ -197,7 +200,7 @@ namespace SqLiteInterface
                 }
             }
 
-            /// Add where criteria (applies to Select)
+            /// Add where criteria (applies to Select and Update)
             /// This is the last part of the query
             public void Where(string strCriteria)
             {
@@ -205,6 +208,7 @@ namespace SqLiteInterface
                 switch (queryType)
                 {
                     case qType.Select:
+                    case qType.Update:
                         CheckTableApplied();
                         qBuilder.Append(" WHERE " + strCriteria);
                         break;
@@ -299,7 +303,7 @@ namespace SqLiteInterface
     {
         private string ConnectionString = string.Empty;
         private const string DB_FOLDER = @"\\DB_Folder";
-        private static SQLiteDataAdapter dAdapter;
+        private SQLiteDataAdapter dAdapter;
         private bool blValidConnection;
         internal SQLiteConnection _sqlConn;
 
@@ -656,7 +660,8 @@ namespace SqLiteInterface
             {
                 if (!disposed)
                 {
-                    this.Close();
+                    if (disposing)
+                        this.Close();
 
                     disposed = true;
                 }
@@ -688,7 +693,7 @@ namespace SqLiteInterface
                         break;
                     case "DateTime":
                         DateTime dtConvert;
-                        dtConvert = DateTime.Parse(columnValue.ToString());
+                        dtConvert = (DateTime)columnValue;
                         tempValue = SqLiteFunc.sqlDate(dtConvert);
                         break;
                     default:
