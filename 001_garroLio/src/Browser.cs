@@ -20,6 +20,7 @@ namespace garroLio
             string result = string.Empty;
             // Cleared on every call so a message from an earlier failure is not reported again.
             GetSavePathErr = string.Empty;
+            SaveFileDialog SaveFileDialog1 = null;
 
             // Any exception, including a failed CreateDirectory on an empty or invalid PathName,
             // ends in the catch with its message in GetSavePathErr.
@@ -31,7 +32,7 @@ namespace garroLio
                     Directory.CreateDirectory(PathName);
                 }
 
-                SaveFileDialog SaveFileDialog1 = new SaveFileDialog();
+                SaveFileDialog1 = new SaveFileDialog();
                 SaveFileDialog1.CreatePrompt = CreatePrompt;
                 SaveFileDialog1.OverwritePrompt = OverwritePrompt;
                 SaveFileDialog1.FileName = FileName;
@@ -61,6 +62,7 @@ namespace garroLio
             catch (System.Exception e)
             {
                 GetSavePathErr = e.Message;
+                SaveFileDialog1?.Dispose();
                 return string.Empty;
             }
         }

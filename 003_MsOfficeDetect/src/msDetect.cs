@@ -33,9 +33,8 @@ namespace MsOfficeDetect
             RegistryKey rKey = Registry.ClassesRoot;
             // OpenSubKey returns null when the key is absent. Only the key's presence is checked,
             // so nothing is launched or verified.
-            RegistryKey rWord = rKey.OpenSubKey(appName);
-           
-            return rWord != null ? true : false;
+            using (RegistryKey rWord = rKey.OpenSubKey(appName))
+                return rWord != null ? true : false;
         }
     }
 }

@@ -112,7 +112,7 @@ namespace ImperialMetric
             if (Metric)
                 return dblValue;
             //convert mm to inches
-            return dblValue * 0.03937007859349251;
+            return dblValue / 25.4;
         }
         /// <summary>Converts the input value from millimeters to inches if the system is set to Imperial Units. Returns the input value unchanged if the system is set to Metric units.</summary>
         public static float Display_mm(float flValue)
@@ -135,9 +135,8 @@ namespace ImperialMetric
         {
             if (Metric)
                 return dblValue;
-            // This double constant is the float 0.393700787 widened, not 1/2.54, so it differs
-            // from the exact factor after about seven digits; 10 cm gives 3.937007784843445 here.
-            return dblValue * 0.3937007784843445;
+            // 2.54 cm gives 1.0 in.
+            return dblValue / 2.54;
         }
         /// <summary>Converts the input value from inches to millimeters if the system is set to Imperial Units. Returns the input value unchanged if the system is set to Metric units.</summary>
         public static double Set_mm(double dblValue)
@@ -145,7 +144,7 @@ namespace ImperialMetric
             if (Metric)
                 return dblValue;
             else
-                return dblValue * _To_millimeters; //convert inches to mm
+                return dblValue * 25.4; //convert inches to mm
         }
         /// <summary>Converts the input value from inches to millimeters if the system is set to Imperial Units. Returns the input value unchanged if the system is set to Metric units.</summary>
         public static float Set_mm(float fltValue)
@@ -166,7 +165,7 @@ namespace ImperialMetric
             double dblValue = double.Parse(strValue);
             if (Metric)
                 return dblValue;
-            return dblValue * _To_millimeters; //convert inches to mm
+            return dblValue * 25.4; //convert inches to mm
         }
 
         #endregion
