@@ -86,7 +86,7 @@ namespace weldaRix
                 // empty.
                 if (strIPAddresses.Count > 0)
                 {
-                    if ((strRequestedIP.Length > 0) && (strIPAddresses.Any(strRequestedIP.Contains)))
+                    if ((strRequestedIP.Length > 0) && (strIPAddresses.Contains(strRequestedIP)))
                     {
                         return strRequestedIP;
                     }

@@ -86,8 +86,8 @@ namespace weldaRix
         public static Double A_Minus_B(String CurrentVersion, String LiteralVersion)
         {
             // Each version string is reduced to a double, so only the numeric gap is returned, not
-            // just its sign. For example, "2.10" against "2.9" gives 2.1 - 2.9 = -0.8, so dotted
-            // parts are compared as decimals, not as separate integers.
+            // just its sign. Dotted parts are compared as separate integers, so "2.10" is newer
+            // than "2.9".
             Double dblLiteralVersion = VersionToDouble(LiteralVersion);
             Double dblCurrentVersion = VersionToDouble(CurrentVersion);
 
@@ -114,8 +114,13 @@ namespace weldaRix
                 Match M = Regex.Match(strVersion, @"\d+(\.\d+)+");
 
                 Double intRetVal = 0D;
-                if (Double.TryParse(M.Value, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out intRetVal))
+                if (M.Success)
                 {
+                    // Each dotted part is a whole number worth 1000 of the part after it, so
+                    // "3.06" is 3006000 and "3.10.2" is 3010002.
+                    String[] strParts = M.Value.Split('.');
+                    for (Int32 i = 0; i < strParts.Length; i++)
+                        intRetVal += Double.Parse(strParts[i], System.Globalization.CultureInfo.InvariantCulture) * Math.Pow(1000D, 2 - i);
                     // IndexOf finds the first occurrence of the matched digits, which is where
                     // Regex.Match found them, so intLoc is the first character after the number.
                     Int32 intLoc = strVersion.IndexOf(M.Value) + (M.Value.Length);
@@ -130,8 +135,8 @@ namespace weldaRix
                         if (M.Value.Length == 1)
                         {
                             // After ToLower, 'a' maps to 1 and 'z' to 26, each worth 0.0001. So
-                            // "1.2b" becomes 1.2002, and a suffix ranks above the bare number but
-                            // below the next hundredth.
+                            // "1.2b" becomes 1002000.0002, and a suffix ranks above the bare number
+                            // but below the next version.
                             Int32 x = (Int32)c;
                             x -= 96;
                             dblLetter = (Double)(x / 10000D);
@@ -229,8 +234,10 @@ namespace weldaRix
                 step = "Loop List";
 
                 // The step text is updated throughout so that a failure message names the stage
-                // that failed.
-                foreach (ManagementObject queryObj in searcher.Get())
+                // that failed. The searcher and its results are released after the loop.
+                using (searcher)
+                using (ManagementObjectCollection colDevices = searcher.Get())
+                foreach (ManagementObject queryObj in colDevices)
                 {
                     step = "Create caption";
                     if (queryObj != null)

@@ -55,7 +55,7 @@ namespace weldaRix
             // Don't let the log get too big as this seems to cause issues on the USB reads (to do with poll response
             // timing out after too long
             if (sbTxt.Length > 20000)
-                sbTxt.Remove(1, 19000);
+                sbTxt.Remove(0, 19000);
 
             // if not paused, add to the text and then output
             if (!blPaused)
@@ -63,7 +63,11 @@ namespace weldaRix
                 // Don't let the log get too big as this seems to cause issues on the USB reads (to do with poll response
                 // timing out after too long
                 if (rtxtDebug.Text.Length > 20000)
-                    rtxtDebug.Text = rtxtDebug.Text.Remove(1, 19000);
+                {
+                    // Removed through the selection so the remaining text keeps its colours.
+                    rtxtDebug.Select(0, 19000);
+                    rtxtDebug.SelectedText = string.Empty;
+                }
                 
                 // Any code other than 1, 2, 4 or 5, including the default 3, shows in blue.
                 switch (intColour)

@@ -47,6 +47,8 @@ namespace weldaRix
         {
             CommsCommonSettings.ActiveIndexChanged -= new EventHandler(ChangedUnitIndex);
             CommsCommonSettings.PeekerWindowShown = false;
+            // Timed transmission ends with the window.
+            TransmitTimer.Dispose();
             // Leaves the SD poll running after the window closes.
             CommsUnit.EnableSD();
         }
@@ -176,7 +178,8 @@ namespace weldaRix
             {
                 string[] strHex_bytes = strTrimmedCmd.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
                 int intNoOfBytes = strHex_bytes.Length;
-                // Blank input in binary mode sends nothing, so no PeekerResponse callback follows.
+                // Blank input in binary mode is answered as an empty command, so PeekerResponse
+                // still follows.
                 if (intNoOfBytes > 0)
                 {
                     bCommand = new byte[intNoOfBytes];
@@ -184,12 +187,15 @@ namespace weldaRix
                     {
                         // The first character of each token gives the high four bits and the
                         // second gives the low four. If HexToByte gives 1 and 15, the byte is 16 +
-                        // 15 = 31. Each token needs at least two characters, and any after the
-                        // second are ignored.
+                        // 15 = 31. A single-character token is the low four bits ("F" is 0F), and
+                        // characters after the second are ignored.
+                        strHex_bytes[iByte] = strHex_bytes[iByte].PadLeft(2, '0');
                         bCommand[iByte] = (byte) ((CommsUnit.HexToByte(strHex_bytes[iByte][0].ToString()) << 4) + CommsUnit.HexToByte(strHex_bytes[iByte][1].ToString()));
                     }
                     CommsUnit.SendPeekerBinary(bCommand, this, PeekerResponse);
                 }
+                else
+                    CommsUnit.SendPeekerCommand(string.Empty, this, PeekerResponse);
             }
             else
             {

@@ -242,6 +242,51 @@ namespace MultiScanView.Tests
         }
 
         [Fact]
+        public void PeekerBinaryModeAnswersBlankInputAndTakesOneDigitTokens()
+        {
+            Socket dev;
+            Unit unit = Connect(out dev);
+            CommsCommonSettings.ActiveIndex = 0;
+            using (frmPeeker peeker = new frmPeeker(new List<CommsAsyncClass> { unit }))
+            {
+                peeker.Show();
+                Button transmit = FormTestHelpers.Get<Button>(peeker, "btnTransmit");
+                ComboBox command = FormTestHelpers.Get<ComboBox>(peeker, "cmbTransmit"), shown = FormTestHelpers.Get<ComboBox>(peeker, "cmbReceive");
+                FormTestHelpers.Get<CheckBox>(peeker, "chkBinary").Checked = true;
+
+                // Blank binary input is answered as an empty command, and Transmit comes back.
+                FormTestHelpers.Call(peeker, "btnTransmit_Click", null, EventArgs.Empty);
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 1 && transmit.Enabled));
+
+                command.Text = "1 F 0C";
+                FormTestHelpers.Call(peeker, "btnTransmit_Click", null, EventArgs.Empty);
+                Assert.Equal(new byte[] { 0x01, 0x0F, 0x0C }, Receive(dev, 3));
+                byte[] bytReply = { 1, 0, 5, 0, 0 };
+                bytReply[4] = unit.Sum(bytReply, 4);
+                dev.Send(bytReply);
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 2 && transmit.Enabled));
+                peeker.Close();
+            }
+            unit.Disconnect(true);
+        }
+
+        [Fact]
+        public void PeekerTimedTransmitEndsWhenTheWindowCloses()
+        {
+            CommsCommonSettings.ActiveIndex = 0;
+            using (frmPeeker peeker = new frmPeeker(new List<CommsAsyncClass> { new CommsAsyncClass(ConnectorType.Ethernet) }))
+            {
+                peeker.Show();
+                System.Windows.Forms.Timer timer = FormTestHelpers.Get<System.Windows.Forms.Timer>(peeker, "TransmitTimer");
+                ComboBox shown = FormTestHelpers.Get<ComboBox>(peeker, "cmbReceive");
+                FormTestHelpers.Call(peeker, "btnStart_Click", null, EventArgs.Empty);
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count > 1));
+                peeker.Close();
+                Assert.False(timer.Enabled);
+            }
+        }
+
+        [Fact]
         public void HexTextModeEncodesThePayload()
         {
             Assert.Equal(Tuple.Create("", "AB", (byte)1), CommsCommonSettings.NeedsHexPrefix("AB"));

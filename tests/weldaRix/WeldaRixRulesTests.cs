@@ -83,6 +83,13 @@ namespace MultiScanView.Tests
         }
 
         [Fact]
+        public void A_Minus_BComparesEachDottedPartAsAWholeNumber()
+        {
+            Assert.True(CommsCommonSettings.A_Minus_B("3.10", "3.9") > 0);
+            Assert.True(CommsCommonSettings.A_Minus_B("3.06.1", "3.06") > 0);
+        }
+
+        [Fact]
         public void RetrieveIPfromListKeepsALocalAddressElseTakesTheFirst()
         {
             List<string> local = CommFun.LocalIPAddresses();
