@@ -231,8 +231,8 @@ namespace MultiScanView
         public void SetAutoMotorLimit(float fltValue, object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
             CallDetails newCallDetails = CallBacks(obj, outCall, intCount, confirmCommand);
-            // fltValue is written without a Set_mm conversion, while GetAutoMotorLimit_ applies
-            // Display_mm to what it reads back.
+            // fltValue is already in millimetres (the callers convert it with Set_mm), while
+            // GetAutoMotorLimit_ applies Display_mm to what it reads back.
             WriteFloat(ScanController, null, "AMLIM=", fltValue, DefaultReply, 4, newCallDetails);
         }
 
@@ -287,8 +287,8 @@ namespace MultiScanView
         public void SetAutoIdlerLimit(float fltValue, object obj = null, RecProcess outCall = null, int intCount = 0, bool confirmCommand = false)
         {
             CallDetails newCallDetails = CallBacks(obj, outCall, intCount, confirmCommand);
-            // fltValue is written without a Set_mm conversion, while GetAutoIdlerLimit_ applies
-            // Display_mm to what it reads back.
+            // fltValue is already in millimetres (the callers convert it with Set_mm), while
+            // GetAutoIdlerLimit_ applies Display_mm to what it reads back.
             WriteFloat(ScanController, null, "AILIM=", fltValue, DefaultReply, 4, newCallDetails);
         }
 
