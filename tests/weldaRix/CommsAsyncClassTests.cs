@@ -236,35 +236,20 @@ namespace MultiScanView.Tests
                 Send(dev, "3.06a\r");
                 Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 2 && transmit.Enabled));
                 Assert.Equal("3.06a", shown.Items[1]);
-                peeker.Close();
-            }
-            unit.Disconnect(true);
-        }
 
-        [Fact]
-        public void PeekerBinaryModeAnswersBlankInputAndTakesOneDigitTokens()
-        {
-            Socket dev;
-            Unit unit = Connect(out dev);
-            CommsCommonSettings.ActiveIndex = 0;
-            using (frmPeeker peeker = new frmPeeker(new List<CommsAsyncClass> { unit }))
-            {
-                peeker.Show();
-                Button transmit = FormTestHelpers.Get<Button>(peeker, "btnTransmit");
-                ComboBox command = FormTestHelpers.Get<ComboBox>(peeker, "cmbTransmit"), shown = FormTestHelpers.Get<ComboBox>(peeker, "cmbReceive");
+                // In binary mode blank input is answered the same way, and a one-digit token is
+                // its low four bits.
                 FormTestHelpers.Get<CheckBox>(peeker, "chkBinary").Checked = true;
-
-                // Blank binary input is answered as an empty command, and Transmit comes back.
+                command.Text = "";
                 FormTestHelpers.Call(peeker, "btnTransmit_Click", null, EventArgs.Empty);
-                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 1 && transmit.Enabled));
-
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 3 && transmit.Enabled));
                 command.Text = "1 F 0C";
                 FormTestHelpers.Call(peeker, "btnTransmit_Click", null, EventArgs.Empty);
                 Assert.Equal(new byte[] { 0x01, 0x0F, 0x0C }, Receive(dev, 3));
                 byte[] bytReply = { 1, 0, 5, 0, 0 };
                 bytReply[4] = unit.Sum(bytReply, 4);
                 dev.Send(bytReply);
-                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 2 && transmit.Enabled));
+                Assert.True(FormTestHelpers.Pump(() => shown.Items.Count == 4 && transmit.Enabled));
                 peeker.Close();
             }
             unit.Disconnect(true);
