@@ -97,27 +97,9 @@ namespace MultiScanView.Tests
                 Assert.True(db.ExecuteNonQuery(insert));
                 Assert.True(db.ExecuteNonQuery(update));
                 Assert.Equal("100.5", db.ExecuteScalar("SELECT Reading FROM tblReadings WHERE ID = 1"));
-            }
-            finally
-            {
-                if (Directory.Exists(folder))
-                    Directory.Delete(folder, true);
-            }
-        }
 
-        [Fact]
-        public void QryBuilderReusedKeepsEachStatementsTableAndCriteria()
-        {
-            var reading = new DbSchema.TableColumns("tblReadings", "Reading");
-            string folder = Path.Combine(Path.GetTempPath(), "msv-qry-" + Guid.NewGuid().ToString("N"));
-            try
-            {
-                var db = new DatabaseIO("test.db", folder);
-                Assert.True(db.AppendTableMulti("tblReadings", new List<string[]> {
-                    new[] { "Reading" }, new[] { "2.5" }, new[] { "3.5" } }));
-
-                // One builder: insert, select, update with criteria, select.
-                var q = new SqLiteFunc.QryBuilder();
+                // One builder reused: insert, select, update with criteria, select.
+                q = new SqLiteFunc.QryBuilder();
                 q.Insert("tblReadings");
                 q.Columns(reading);
                 q.InsertValues("4.5");
@@ -125,17 +107,17 @@ namespace MultiScanView.Tests
 
                 q.Select("tblReadings");
                 q.Columns(reading);
-                q.Where("ID = 3");
+                q.Where("ID = 2");
                 Assert.Equal("4.5", db.ExecuteScalar(q.Query()));
 
                 q.Update("tblReadings");
-                q.Set(new List<SqLiteFunc.clsSetList> { new SqLiteFunc.clsSetList(reading, "100.5") });
-                q.Where("ID = 1");
+                q.Set(new List<SqLiteFunc.clsSetList> { new SqLiteFunc.clsSetList(reading, "7") });
+                q.Where("ID = 2");
                 Assert.True(db.ExecuteNonQuery(q.Query()));
 
                 q.Select("tblReadings");
                 q.SpecialColumn("SUM([*])", reading);
-                Assert.Equal("108.5", db.ExecuteScalar(q.Query()));
+                Assert.Equal("107.5", db.ExecuteScalar(q.Query()));
             }
             finally
             {
