@@ -56,14 +56,16 @@ namespace garroLio
                     PathName = Path.GetDirectoryName(result);
                     FileName = Path.GetFileName(result);
                 }
-                SaveFileDialog1.Dispose();
                 return result;
             }
             catch (System.Exception e)
             {
                 GetSavePathErr = e.Message;
-                SaveFileDialog1?.Dispose();
                 return string.Empty;
+            }
+            finally
+            {
+                SaveFileDialog1?.Dispose();
             }
         }
     }
