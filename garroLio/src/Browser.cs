@@ -46,10 +46,10 @@ namespace garroLio
                 }
 
                 // Show save file dialog box
-                DialogResult result1 = SaveFileDialog1.ShowDialog();
+                DialogResult dialogResult = SaveFileDialog1.ShowDialog();
 
                 // Process save file dialog box results 
-                if (result1 == DialogResult.OK)
+                if (dialogResult == DialogResult.OK)
                 {
                     _OpenedBefore = true;        // Mark it
                     result = SaveFileDialog1.FileName;
