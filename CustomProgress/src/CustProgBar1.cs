@@ -57,15 +57,15 @@ namespace CustomProgress
 
             // Left edge of the block. Subtracting boxwidth keeps the block inside the bar at 100.
             // With Width 369, boxwidth 10 and progress 50: 0.5 * 359 = 179.5, truncated to 179.
-            int v = (int)(progress / 100.0f * (this.Width - boxwidth));
+            int blockLeft = (int)(progress / 100.0f * (this.Width - boxwidth));
 
 
             // Order matters: ForeColor fills the bar, the translucent white gradient adds gloss
             // over it, then solid LimeGreen is shaded by translucent dark green.
             e.Graphics.FillRectangle(Fore, 0, 0, this.Width, this.Height);
             e.Graphics.FillRectangle(BackHigh, 0, 0, this.Width, this.Height);
-            e.Graphics.FillRectangle(ValueHigh, v, 0, boxwidth, this.Height);
-            e.Graphics.FillRectangle(ValueNor, v, 0, boxwidth, this.Height);
+            e.Graphics.FillRectangle(ValueHigh, blockLeft, 0, boxwidth, this.Height);
+            e.Graphics.FillRectangle(ValueNor, blockLeft, 0, boxwidth, this.Height);
             Fore.Dispose();
             BackHigh.Dispose();
             ValueHigh.Dispose();
