@@ -30,11 +30,10 @@ namespace MsOfficeDetect
                     break;
             }
             
-            RegistryKey rKey = Registry.ClassesRoot;
             // OpenSubKey returns null when the key is absent. Only the key's presence is checked,
             // so nothing is launched or verified.
-            using (RegistryKey rWord = rKey.OpenSubKey(appName))
-                return rWord != null ? true : false;
+            using (RegistryKey rAppKey = Registry.ClassesRoot.OpenSubKey(appName))
+                return rAppKey != null;
         }
     }
 }
