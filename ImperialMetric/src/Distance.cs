@@ -14,7 +14,7 @@ namespace ImperialMetric
         /// <summary>
         /// Exact by definition: 1 in = 25.4 mm, so Set_mm(2) returns 50.8 when not metric.
         /// </summary>
-        const float _To_millimeters = 25.4f;
+        const float inches_To_millimeters = 25.4f;
         //These are overridden by RegionInfo class, which seems to work on Windows, Linux, and Mac
         static bool ManualOverride = false;
         static bool Metric_ = false;
@@ -49,8 +49,7 @@ namespace ImperialMetric
                 {
                     // Without an override, every call reads the current region afresh, so results
                     // can change between calls if the thread culture changes.
-                    RegionInfo ri = RegionInfo.CurrentRegion;
-                    return ri.IsMetric;
+                    return RegionInfo.CurrentRegion.IsMetric;
                 }
             }
             set
@@ -154,7 +153,7 @@ namespace ImperialMetric
             if (Metric)
                 return fltValue;
             else
-                return fltValue * _To_millimeters; //convert inches to mm
+                return fltValue * inches_To_millimeters; //convert inches to mm
         }
         /// <summary>Converts the input value from inches to millimeters if the system is set to Imperial Units. Returns the input value unchanged if the system is set to Metric units.</summary>
         public static double Set_mm(string strValue)
