@@ -204,7 +204,6 @@ namespace SqLiteInterface
             /// This is the last part of the query
             public void Where(string strCriteria)
             {
-                string strSpacer = string.Empty;
                 switch (queryType)
                 {
                     case qType.Select:
@@ -293,9 +292,8 @@ namespace SqLiteInterface
     {
         public static string SpecialFolder(string strFolderName)
         {
-            string future = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
-            string save_folder = future.Replace(@"\", @"\\") + @"\\" + strFolderName;
-            return save_folder;
+            string strCommonAppData = System.Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
+            return strCommonAppData.Replace(@"\", @"\\") + @"\\" + strFolderName;
         }
     }
 
@@ -527,10 +525,10 @@ namespace SqLiteInterface
             }
         }
 
-        public bool IsOpenConnection(SQLiteConnection sqlInt)
+        public bool IsOpenConnection(SQLiteConnection sqlConn)
         {
-            if (!(sqlInt is null))
-                return (sqlInt.State == ConnectionState.Open);
+            if (!(sqlConn is null))
+                return (sqlConn.State == ConnectionState.Open);
             else
                 return (false);
    
@@ -563,13 +561,12 @@ namespace SqLiteInterface
         {
             if (blValidConnection)
             {
-                string SQLstring = "SELECT * FROM tblReadings";
-                dAdapter = new SQLiteDataAdapter(SQLstring, ConnectionString);
+                dAdapter = new SQLiteDataAdapter("SELECT * FROM tblReadings", ConnectionString);
                 new SQLiteCommandBuilder(dAdapter);     // gives Save its insert/update/delete commands
 
-                DataTable dtWellFile = new DataTable();
-                dAdapter.Fill(dtWellFile);
-                return dtWellFile;
+                DataTable dtReadings = new DataTable();
+                dAdapter.Fill(dtReadings);
+                return dtReadings;
             }
             else
                 return null;
@@ -692,9 +689,7 @@ namespace SqLiteInterface
                         tempValue = SqLiteFunc.sqlQuotes(columnValue.ToString());
                         break;
                     case "DateTime":
-                        DateTime dtConvert;
-                        dtConvert = (DateTime)columnValue;
-                        tempValue = SqLiteFunc.sqlDate(dtConvert);
+                        tempValue = SqLiteFunc.sqlDate((DateTime)columnValue);
                         break;
                     default:
                         tempValue = columnValue.ToString();
