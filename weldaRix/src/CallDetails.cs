@@ -55,7 +55,7 @@ namespace weldaRix
             delMethod = null;
             // -1 marks no command sent. Any sent command uses an index of 0 or more.
             delCounter = -1;
-            ErrorCode = 0;
+            ErrorCode = CommError.NO_ERROR;
             // Placeholder objects rather than null, so frmSender, DataStructure and Response are
             // never null on a freshly built instance.
             frmSender = new Object();
