@@ -10,13 +10,13 @@ namespace weldaRix
         /// </summary>
         public static byte[] Strip(byte[] bytSource)
         {
-            byte[] bytMessage = new byte[bytSource.Length - 4];
+            byte[] bytMessage = new byte[bytSource.Length - DATA_DEFS.MSG_HEADER];
 
             try
             {
                 // The copy runs from offset 4 to the end, so the result is always Length - 4 bytes
                 // long.
-                Buffer.BlockCopy(bytSource, 4, bytMessage, 0, bytMessage.Length);
+                Buffer.BlockCopy(bytSource, DATA_DEFS.MSG_HEADER, bytMessage, 0, bytMessage.Length);
                 return bytMessage;
             }
             catch (Exception ex)
