@@ -174,13 +174,13 @@ namespace weldaRix
         /// </summary>
         public static Tuple<String, String, Byte> NeedsHexPrefix(String strVal)
         {
-            Byte intDefLen = 1;
+            Byte intDefLen = CommDEF.ASCII;
             String strHexPrefix = String.Empty;
             String strCmdPayload = strVal;
             if (HexString)
             {
                 strHexPrefix = "H";
-                intDefLen = 2;
+                intDefLen = CommDEF.UTF8_HEX_BYTES;
                 // An empty input stays empty but still gets the "H" prefix and length 2.
                 if (strVal.Length > 0)
                 {
