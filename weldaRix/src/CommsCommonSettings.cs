@@ -113,14 +113,14 @@ namespace weldaRix
 // Extract numeric component
                 Match M = Regex.Match(strVersion, @"\d+(\.\d+)+");
 
-                Double intRetVal = 0D;
+                Double dblRetVal = 0D;
                 if (M.Success)
                 {
                     // Each dotted part is a whole number worth 1000 of the part after it, so
                     // "3.06" is 3006000 and "3.10.2" is 3010002.
                     String[] strParts = M.Value.Split('.');
                     for (Int32 i = 0; i < strParts.Length; i++)
-                        intRetVal += Double.Parse(strParts[i], System.Globalization.CultureInfo.InvariantCulture) * Math.Pow(1000D, 2 - i);
+                        dblRetVal += Double.Parse(strParts[i], System.Globalization.CultureInfo.InvariantCulture) * Math.Pow(1000D, 2 - i);
                     // IndexOf finds the first occurrence of the matched digits, which is where
                     // Regex.Match found them, so intLoc is the first character after the number.
                     Int32 intLoc = strVersion.IndexOf(M.Value) + (M.Value.Length);
@@ -141,9 +141,9 @@ namespace weldaRix
                             x -= 96;
                             dblLetter = (Double)(x / 10000D);
                         }
-                        intRetVal += dblLetter;
+                        dblRetVal += dblLetter;
                     }
-                    return (intRetVal);
+                    return (dblRetVal);
                 }
                 return 0D;
             }
