@@ -137,9 +137,9 @@ namespace weldaRix
                             // After ToLower, 'a' maps to 1 and 'z' to 26, each worth 0.0001. So
                             // "1.2b" becomes 1002000.0002, and a suffix ranks above the bare number
                             // but below the next version.
-                            Int32 x = (Int32)c;
-                            x -= 96;
-                            dblLetter = (Double)(x / 10000D);
+                            Int32 intLetter = (Int32)c;
+                            intLetter -= 96;
+                            dblLetter = intLetter / 10000D;
                         }
                         dblRetVal += dblLetter;
                     }
