@@ -45,7 +45,7 @@ namespace weldaRix
 
         public static Boolean DebugEventSet
         {
-            get { return CommsTraceCollector == null ? false : true; }
+            get { return CommsTraceCollector != null; }
         }
 
         public static Boolean DebugWindowShown { get; set; }
