@@ -80,7 +80,6 @@ namespace weldaRix
             try
             {
                 List<String> strIPAddresses = LocalIPAddresses();
-                List<String> strDevelopmentGroup = new List<String>();
 
                 // A null list from LocalIPAddresses throws here and is caught, so the result is
                 // empty.
