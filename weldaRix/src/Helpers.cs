@@ -23,8 +23,7 @@ namespace weldaRix
         {
             byte[] bytData = ReadBytesRequired(binRdr, intLength);
 
-            string strData = Encoding.UTF8.GetString(bytData);
-            return strData.TrimEnd('\0');
+            return Encoding.UTF8.GetString(bytData).TrimEnd('\0');
         }
 
         /// <summary>
