@@ -37,8 +37,7 @@ namespace weldaRix
             if (CommsLogChanged != null)
             {
                 // The log indicator uses id 5 here, while the LogComms setter uses id 6.
-                String msg = logStatus ? "[C]" : "";
-                CommsLogChanged(msg, 5);
+                CommsLogChanged(logStatus ? "[C]" : "", 5);
             }
         }
         #endregion
@@ -92,10 +91,9 @@ namespace weldaRix
             Double dblCurrentVersion = VersionToDouble(CurrentVersion);
 
             Double diff = dblCurrentVersion - dblLiteralVersion;
-            String msg = "Version check Current " + CurrentVersion + " numeric " + dblCurrentVersion + " against " + LiteralVersion + " numeric " + dblLiteralVersion + " difference " + diff;
             // Every comparison is reported on status channel 8, with both inputs and their numeric
             // forms.
-            SendStatusMessage(msg, 8);
+            SendStatusMessage("Version check Current " + CurrentVersion + " numeric " + dblCurrentVersion + " against " + LiteralVersion + " numeric " + dblLiteralVersion + " difference " + diff, 8);
             return diff;
         }
 
@@ -292,10 +290,9 @@ namespace weldaRix
             set
             {
                 _LogComms = value;
-                String str = _LogComms ? "[C]" : String.Empty;
                 // Status id 6 carries the logging indicator: "[C]" while logging is on, empty when
                 // it is off.
-                SendStatusMessage(str,6);
+                SendStatusMessage(_LogComms ? "[C]" : String.Empty, 6);
             }
         }
 
