@@ -158,8 +158,8 @@ namespace weldaRix
             if (!DebugWindowShown)
             {
                 DebugWindowShown = true;
-                frmDebug D = new frmDebug();
-                D.Show();
+                frmDebug frmTrace = new frmDebug();
+                frmTrace.Show();
             }
         }
 
