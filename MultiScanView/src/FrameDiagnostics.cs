@@ -17,10 +17,10 @@ namespace MultiScanView
             CommsUnit = ci;
 
             // Spaces and dots become underscores, so "V1.2 A" gives "V1_2_A" in the unit name.
-            string serno = CommsUnit.VersionStr.Replace(" ", "_");
-            serno = serno.Replace(".", "_");
+            string strVersion = CommsUnit.VersionStr.Replace(" ", "_");
+            strVersion = strVersion.Replace(".", "_");
 
-            UnitName = CommsUnit.Connection.Name + "_" + serno;
+            UnitName = CommsUnit.Connection.Name + "_" + strVersion;
         }
 
         public void Open()
