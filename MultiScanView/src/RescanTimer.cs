@@ -86,9 +86,7 @@ public class RescanTimer
 
     private int GetScanInterval(byte bytIntervalSetting)
     {
-        byte s = bytIntervalSetting;
-
-        switch (s)
+        switch (bytIntervalSetting)
         {
             case 0:     /* 10 Sec */
                 return 10; 
