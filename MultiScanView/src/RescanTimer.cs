@@ -8,7 +8,7 @@ using System;
 public class RescanTimer
 {
     public delegate void RescanDelegate();
-    private RescanDelegate RD;
+    private RescanDelegate RescanCallback;
 
 
     public Timer ReScanTimer = new Timer();
@@ -16,9 +16,9 @@ public class RescanTimer
 
     bool _Enabled;
 
-    public RescanTimer(RescanDelegate prmRD)
+    public RescanTimer(RescanDelegate prmRescanCallback)
     {
-        RD = prmRD;
+        RescanCallback = prmRescanCallback;
 
         ReScanTimer.Tick += new EventHandler(ReScanTimerElasped);
         Enabled = false;            
@@ -155,9 +155,9 @@ public class RescanTimer
                 ReScanTimer.Stop();
             }
 
-            if (RD != null)
+            if (RescanCallback != null)
             {
-                RD();
+                RescanCallback();
             }
         }
         catch (Exception ex)
