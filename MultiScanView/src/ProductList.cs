@@ -39,9 +39,8 @@ namespace MultiScanView
                 // The key is the zero-based index and the text number is one higher, e.g. the
                 // third unit gets key 2 and "3. name".
                 int i = Items.Count;
-                int j = i + 1;
 
-                string LineValue = j.ToString() + ". " + strValue;
+                string LineValue = (i + 1).ToString() + ". " + strValue;
 
                 Items.Add(new KeyValuePair<int, string>(i, LineValue));
             }
@@ -51,9 +50,7 @@ namespace MultiScanView
         {
             lock (ListLock)
             {
-                int i = Items.Count;
-
-                return i;
+                return Items.Count;
             }
         }
 
@@ -84,14 +81,12 @@ namespace MultiScanView
                         // Keeps everything from the first "." on, so a unit name containing a dot
                         // is still preserved after the number.
                         int IndexPos = strTemp.IndexOf(".");
-                        int j = strTemp.Length - IndexPos;
 
                         // E.g. after removing item 1, "3. B" at position 1 becomes "2. B".
-                        string strNumber = (i + 1).ToString() + strTemp.Substring(IndexPos, j);
+                        string strNumber = (i + 1).ToString() + strTemp.Substring(IndexPos, strTemp.Length - IndexPos);
 
 
-                        KeyValuePair<int, string> temp = new KeyValuePair<int, string>(i, strNumber);
-                        Items[i] = temp;
+                        Items[i] = new KeyValuePair<int, string>(i, strNumber);
                     }
 
                     return intIndex;
