@@ -247,10 +247,8 @@ namespace MultiScanView
         private bool SaveDataTable(DataTable dtExport, string strFileName, ref string strPathName, bool AskOverWrite = false)
         {
 
-            // Log file type 0 means Excel; any other value writes CSV.
-            int iFileType = (int)GeneralSettings.LogFileType;
-
-            if (iFileType == 0)
+            // Any log file type other than EXCEL_FILE writes CSV.
+            if (GeneralSettings.LogFileType == DEFS.EXCEL_FILE)
             {
                 if (!CustIO.ExportExcel(dtExport, strFileName, ref strPathName, ""))
                 {
@@ -369,9 +367,7 @@ namespace MultiScanView
         /// </summary>
         private void SetFileType()
         {
-            int iFileType = (int)GeneralSettings.LogFileType;
-
-            if (iFileType == 0)
+            if (GeneralSettings.LogFileType == DEFS.EXCEL_FILE)
             {
                 FileExtenstion = ".XLS";
                 FileFilter = "XLS Files | *.XLS";
