@@ -346,9 +346,6 @@ namespace MultiScanView
 
             if (Save(SavefileName, false))
             {
-                string tempPath = this.LogPath;
-                string TempFileName = this.FileName;
-
                 string strMessage = "~" + Language.Translate("Log file saved") + " " + this.LogPath + "\\" + this.FileName;
                 blReturn = true;
             }
