@@ -20,7 +20,7 @@ namespace MultiScanView
 
             foreach (AssemblyName an in myAssembly.GetReferencedAssemblies())
             {
-                Display("Name={0}, Version={1}, Culture={2}", an.Name, an.Version, an.CultureInfo.Name);
+                AddLine("Name={0}, Version={1}, Culture={2}", an.Name, an.Version, an.CultureInfo.Name);
             }
 
             // Sorting happens before the header is inserted, so the heading always stays first.
@@ -32,7 +32,7 @@ namespace MultiScanView
             }
         }
 
-        private static void Display(string format, params object[] param)
+        private static void AddLine(string format, params object[] param)
         {
             lstAssemb.Add(string.Format(format, param));
         }
