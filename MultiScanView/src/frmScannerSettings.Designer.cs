@@ -1596,7 +1596,7 @@ namespace MultiScanView {
             lstRecipe.FormattingEnabled = true;
             resources.ApplyResources(lstRecipe, "lstRecipe");
             lstRecipe.Name = "lstRecipe";
-            lstRecipe.SelectedIndexChanged += new EventHandler(listBox1_SelectedIndexChanged);
+            lstRecipe.SelectedIndexChanged += new EventHandler(lstRecipe_SelectedIndexChanged);
             // 
             // tabControl1
             // 

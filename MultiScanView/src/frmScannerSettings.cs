@@ -368,7 +368,7 @@ namespace MultiScanView
             }
             if (blBind)
             {
-                lstRecipe.SelectedIndexChanged -= new EventHandler(listBox1_SelectedIndexChanged);
+                lstRecipe.SelectedIndexChanged -= new EventHandler(lstRecipe_SelectedIndexChanged);
                 lstRecipe.DataSource = null;
                 lstRecipe.DataSource = ScanFrame.RecipeList.Items;
                 lstRecipe.ValueMember = "Key";
@@ -378,7 +378,7 @@ namespace MultiScanView
                     RecipeEditIndex = ScanFrame.INDEX_OFFSET;
                 }
                 lstRecipe.SelectedIndex = Math.Min(RecipeEditIndex - ScanFrame.INDEX_OFFSET, lstRecipe.Items.Count - 1);
-                lstRecipe.SelectedIndexChanged += new EventHandler(listBox1_SelectedIndexChanged);
+                lstRecipe.SelectedIndexChanged += new EventHandler(lstRecipe_SelectedIndexChanged);
                 cmbProduct.DataSource = null;
                 cmbProduct.DataSource = ScanFrame.CalibrationList.Items;
                 cmbProduct.ValueMember = "Key";
@@ -395,7 +395,7 @@ namespace MultiScanView
         /// <summary>
         /// On selection changed event (lstRecipe).
         /// </summary>
-        private void listBox1_SelectedIndexChanged(object sender, EventArgs e)
+        private void lstRecipe_SelectedIndexChanged(object sender, EventArgs e)
         {
             if (lstRecipe.SelectedIndex != -1)
             {
