@@ -83,7 +83,7 @@ namespace MultiScanView
             {
                 // The entered value is converted to millimetres before sending. The stored limit
                 // is left alone until the device reply arrives.
-                ScanFrame.SetAutoIdlerLimit((float)ImperialMetric.Distance.Set_mm(Val), this,
+                ScanFrame.SetAutoIdlerLimit(ImperialMetric.Distance.Set_mm(Val), this,
                     new CommsAsyncClass.RecProcess(ReturnSetVirtIdlerLimit), 0, true);
             }
         }
@@ -860,7 +860,7 @@ namespace MultiScanView
         private void txtVirtMotorLimit_Validating(object sender, CancelEventArgs e)
         {
             // As for the idler, the value is converted to millimetres before sending.
-            SendValue(txtVirtMotorLimit, ScanFrame.AutoMotorLimit, ScanFrame.AutoMotorLimitsMin, ScanFrame.AutoMotorLimitsMax, "F1", (v, r) => ScanFrame.SetAutoMotorLimit((float)ImperialMetric.Distance.Set_mm(v), this, r, 0, true), v => ScanFrame.AutoMotorLimit = v);
+            SendValue(txtVirtMotorLimit, ScanFrame.AutoMotorLimit, ScanFrame.AutoMotorLimitsMin, ScanFrame.AutoMotorLimitsMax, "F1", (v, r) => ScanFrame.SetAutoMotorLimit(ImperialMetric.Distance.Set_mm(v), this, r, 0, true), v => ScanFrame.AutoMotorLimit = v);
         }
 
         private void radTrend_CheckedChanged(object sender, EventArgs e)
