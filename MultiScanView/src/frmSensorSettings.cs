@@ -544,14 +544,14 @@ namespace MultiScanView
             // Starts at 1 because FilterArray[0] is not plotted. Entries are interleaved EXT, INT
             // per filter: 1 and 2 feed F1, through 11 and 12 for F6, so the array must hold at
             // least 13 values.
-            int num = 1;
+            int FilterNdx = 1;
 
             for (int i = 0; i < 6; i++)
             {
                 // The Y values are set on the existing points, and the chart is redrawn once after
                 // all twelve.
-                chart1.Series[strSeries1].Points[i].SetValueY(ScanFrame.FilterArray[num++]);
-                chart1.Series[strSeries2].Points[i].SetValueY(ScanFrame.FilterArray[num++]);
+                chart1.Series[strSeries1].Points[i].SetValueY(ScanFrame.FilterArray[FilterNdx++]);
+                chart1.Series[strSeries2].Points[i].SetValueY(ScanFrame.FilterArray[FilterNdx++]);
             }
             chart1.Invalidate();
         }
