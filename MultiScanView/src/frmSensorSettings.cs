@@ -520,11 +520,11 @@ namespace MultiScanView
                 return;
             }
 
-            string TxtColor = "";
+            string StatusText = "";
             // The status text comes back through the ref argument and the colour through the
             // return value.
-            labPSUstatus.ForeColor = UpdatePSUStatus(ref TxtColor);
-            labPSUstatus.Text = TxtColor;
+            labPSUstatus.ForeColor = UpdatePSUStatus(ref StatusText);
+            labPSUstatus.Text = StatusText;
             // Each supply voltage is coloured by whether it lies inside its own limits.
             labVCC.ForeColor = GenTypes.WithinRange_Green(ScanFrame.VCC, ScanFrame.VCCMin, ScanFrame.VCCMax);
             labVCC.Text = ScanFrame.VCC.ToString("F1", System.Globalization.CultureInfo.CurrentCulture);
