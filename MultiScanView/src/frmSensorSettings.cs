@@ -606,9 +606,9 @@ namespace MultiScanView
                     System.Windows.Forms.DataVisualization.Charting.CustomLabel customLabel = new System.Windows.Forms.DataVisualization.Charting.CustomLabel();
                     // Each label spans ±0.5 around X position i, centring "F1" to "F6" under
                     // points 1 to 6.
-                    customLabel.FromPosition = (double)(i - 0.5);
+                    customLabel.FromPosition = i - 0.5;
                     customLabel.Text = "F" + i.ToString();
-                    customLabel.ToPosition = (double)(i + 0.5);
+                    customLabel.ToPosition = i + 0.5;
                     chart1.ChartAreas["ChartArea1"].AxisX.CustomLabels.Add(customLabel);
                 }
                 chart1.ChartAreas["ChartArea1"].AxisY.Title = "Volts";
