@@ -887,7 +887,7 @@ namespace MultiScanView
         private void SetIdBox(Control IdBox, bool blRed)
         {
             // Green when no fault bit is set, red otherwise.
-            IdBox.BackgroundImage = !blRed ? IdBox.BackgroundImage = Properties.Resources.j7_Green_Idiot_Box_87_ : IdBox.BackgroundImage = Properties.Resources.j8_Red_Idiot_Box_88_;
+            IdBox.BackgroundImage = !blRed ? Properties.Resources.j7_Green_Idiot_Box_87_ : Properties.Resources.j8_Red_Idiot_Box_88_;
         }
 
         /// <summary>
