@@ -1347,8 +1347,7 @@ namespace MultiScanView
                 float PrimaryCal = radChannel1.Checked ? ScanFrame.Zero1 : ScanFrame.Zero2;
                 float SecondaryCal = radChannel1.Checked ? ScanFrame.Span1 : ScanFrame.Span2;
 
-                int prec = ScanFrame.Precision;
-                LinearRegression.frmLinearRegression frm = new LinearRegression.frmLinearRegression(PrimaryCal, SecondaryCal, GeneralSettings.LogPath, "", "", prec);
+                LinearRegression.frmLinearRegression frm = new LinearRegression.frmLinearRegression(PrimaryCal, SecondaryCal, GeneralSettings.LogPath, "", "", ScanFrame.Precision);
                 // The dialog is hidden during the modal regression window, so UpdateControls
                 // ignores any reply that arrives meanwhile.
                 this.Visible = false;
