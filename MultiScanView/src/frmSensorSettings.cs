@@ -821,8 +821,8 @@ namespace MultiScanView
         private void SetPermissions()
         {
             // Engineering needs privilege 4 or more, and Miscellaneous needs 3 or more.
-            EnablePage(tabEngineering, mn.Privilege >= 4);
-            EnablePage(tabMiscellaneous, mn.Privilege >= 3);
+            EnablePage(tabEngineering, mn.Privilege >= (int)UserLevels.PL_Manager);
+            EnablePage(tabMiscellaneous, mn.Privilege >= (int)UserLevels.PL_Supervisor);
         }
 
         /// <summary>
