@@ -1046,8 +1046,8 @@ namespace MultiScanView
                 // INDEX_OFFSET. For example, with 4 calibrations and offset 1, the new calibration
                 // is index 4.
                 case 2: if (ErrCode == 0) { CalEditIndex = ScanFrame.CalCount - 1 + ScanFrame.INDEX_OFFSET; ScanFrame.GetProductName(CalEditIndex, this, AddProduct, 3); } else { blAddingOrSubtracting = false; } break;
-                // The list entry is added even if the name read fails? No: it is added only on
-                // success, and the flag is cleared either way.
+                // The list entry is added only when the name was read, and the flag is cleared
+                // either way.
                 case 3: if (ErrCode == 0) { ScanFrame.CalibrationList.Add(ScanFrame.ProdName); } blAddingOrSubtracting = false; break;
             }
         }
