@@ -607,8 +607,8 @@ namespace MultiScanView
         /// </summary>
         public event DemoDateReceivedHandler DemoDataReceived
         {
-            add { ay += value; }
-            remove { ay -= value; }
+            add { demoDataReceived += value; }
+            remove { demoDataReceived -= value; }
         }
 
 

@@ -78,7 +78,7 @@ namespace MultiScanView
 
         private byte __ScanFlag, _CEN = 0x0F, _SensorCheckSum, _Zones1 = 10, _Zones2 = 10;
         private ushort _SENSOR_STATUS, _Photocells;
-        private DemoDateReceivedHandler ay;
+        private DemoDateReceivedHandler demoDataReceived;
         private BackgroundWorker bgndWrite;
         private byte[] _Response = new byte[0];
         private int _CalIndex, _RecipeIndex, _CalCount, _RecipeCount, _Position, _PositionIncrement, _PositionResolution = 100, _TimeToTraverse = 30000, _FrameLength = 3000;

@@ -778,7 +778,7 @@ namespace MultiScanView
         private void Write_Request_Completed(Object sender, RunWorkerCompletedEventArgs e)
         {
             _Response = e.Result as byte[];
-            var h = ay;
+            var h = demoDataReceived;
 
             // We have fnished, need to pass back the recived data
             if (h != null)
