@@ -412,7 +412,7 @@ namespace MultiScanView
             switch (OBJ)
             {
 
-                case 3:
+                case DEFS.SCAN_CONTROLLER:
                     sdHandler = ScanDataLoop;
                     break;
                 default:

@@ -503,11 +503,11 @@ namespace MultiScanView
             // version read must finish before this one.
             if (BINARY_ZONES)
             {
-                BinReadFloatArray(3, null, 16, 12, "SCANNER_OBJ", ReadProfileBin_, 1, theResponse, bytScanDirection, bytZones1);
+                BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 12, "SCANNER_OBJ", ReadProfileBin_, 1, theResponse, bytScanDirection, bytZones1);
             }
             else
             {
-                ReadFloatArray(3, null, "ZONES?M", ReadProfile_, 1, theResponse);
+                ReadFloatArray(DEFS.SCAN_CONTROLLER, null, "ZONES?M", ReadProfile_, 1, theResponse);
             }
 
         }
@@ -537,7 +537,7 @@ namespace MultiScanView
                             if (bytZones1 > 50)
                             {
                                 Array.Copy(fltAry, 0, Constituent0Array, 0, 50);
-                                BinReadFloatArray(3, null, 16, 13, "SCANNER_OBJ", ReadProfileBin_, 2, theResponse);
+                                BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 13, "SCANNER_OBJ", ReadProfileBin_, 2, theResponse);
                             }
                             else
                             {
@@ -552,11 +552,11 @@ namespace MultiScanView
                                     // (step 3).
                                     if (GeneralSettings.SecondConstituentSource > 0)
                                     {
-                                        BinReadFloatArray(3, null, 16, 14, "SCANNER_OBJ", ReadProfileBin_, 5, theResponse, bytScanDirection, bytZones1);
+                                        BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 14, "SCANNER_OBJ", ReadProfileBin_, 5, theResponse, bytScanDirection, bytZones1);
                                     }
                                     else
                                     {
-                                        BinReadFloatArray(3, null, 16, 12, "SCANNER_OBJ", ReadProfileBin_, 3, theResponse, bytScanDirection, bytZones2);
+                                        BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 12, "SCANNER_OBJ", ReadProfileBin_, 3, theResponse, bytScanDirection, bytZones2);
                                     }
                                 }
                                 else
@@ -582,11 +582,11 @@ namespace MultiScanView
                             {
                                 if (GeneralSettings.SecondConstituentSource > 0)
                                 {
-                                    BinReadFloatArray(3, null, 16, 14, "SCANNER_OBJ", ReadProfileBin_, 5, theResponse, bytScanDirection, bytZones1);
+                                    BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 14, "SCANNER_OBJ", ReadProfileBin_, 5, theResponse, bytScanDirection, bytZones1);
                                 }
                                 else
                                 {
-                                    BinReadFloatArray(3, null, 16, 12, "SCANNER_OBJ", ReadProfileBin_, 3, theResponse, bytScanDirection, bytZones2);
+                                    BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 12, "SCANNER_OBJ", ReadProfileBin_, 3, theResponse, bytScanDirection, bytZones2);
                                 }
                             }
                             else
@@ -608,7 +608,7 @@ namespace MultiScanView
                             if (bytZones2 > 50)
                             {
                                 Array.Copy(fltAry, 0, Constituent1Array, 0, 50);
-                                BinReadFloatArray(3, null, 16, 13, "SCANNER_OBJ", ReadProfileBin_, 4, theResponse);
+                                BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 13, "SCANNER_OBJ", ReadProfileBin_, 4, theResponse);
                             }
                             else
                             {
@@ -640,7 +640,7 @@ namespace MultiScanView
                             if (bytZones1 > 50)
                             {
                                 Array.Copy(fltAry, 0, Constituent1Array, 0, 50);
-                                BinReadFloatArray(3, null, 16, 15, "SCANNER_OBJ", ReadProfileBin_, 6, theResponse);
+                                BinReadFloatArray(DEFS.SCAN_CONTROLLER, null, InterfaceDefs.SCANNER_OBJ, 15, "SCANNER_OBJ", ReadProfileBin_, 6, theResponse);
                             }
                             else
                             {
@@ -677,7 +677,7 @@ namespace MultiScanView
                     // When the first read fails, the caller is called back with its error.
                     if (CollectData(ref Constituent0Array, theResponse) >= 0)
                     {
-                        ReadFloatArray(3, null, "ZONES?T", ReadProfile_, 2, theResponse);
+                        ReadFloatArray(DEFS.SCAN_CONTROLLER, null, "ZONES?T", ReadProfile_, 2, theResponse);
                     }
                     else
                     {
