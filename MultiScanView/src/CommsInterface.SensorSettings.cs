@@ -16,7 +16,7 @@ namespace MultiScanView
             // the DIG? command.
             if (CommsCommonSettings.A_Minus_B(VersionStr, "3.06a") >= 0)
             {
-                ReadByte(1, null, "DIG?", ReturnPrecision, 2, cllDetails);
+                ReadByte(DEFS.SENSOR_BOARD, null, "DIG?", ReturnPrecision, 2, cllDetails);
                 return;
             }
             // Older firmware falls back to the precision saved in GeneralSettings, and the
@@ -67,7 +67,7 @@ namespace MultiScanView
             // instead.
             if (CommsCommonSettings.A_Minus_B(VersionStr, "3.06a") >= 0)
             {
-                ReadStr(1, null, "DIG?*", GetPrecisionLimits_, 0, cllDetails, 1);
+                ReadStr(DEFS.SENSOR_BOARD, null, "DIG?*", GetPrecisionLimits_, 0, cllDetails, 1);
                 return;
             }
             PrecisionLimit.Min = 0f;
@@ -99,7 +99,7 @@ namespace MultiScanView
             string strUnits = (bytIndex == 3) ? "TUNITS?" : "UNITS?" + bytIndex.ToString();
             // The index is passed as intCount so the reply handler knows which
             // Constituents.Details entry to update.
-            ReadStr(1, null, strUnits, GetConstituentUnits_, (int)bytIndex, cllDetails, 1);
+            ReadStr(DEFS.SENSOR_BOARD, null, strUnits, GetConstituentUnits_, (int)bytIndex, cllDetails, 1);
         }
         private void GetConstituentUnits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
