@@ -574,11 +574,11 @@ namespace MultiScanView
                 SavedScanCtrlStatus = ScanCtrlStatus;
                 // Any sensor status bit in mask 0x3ecb counts as an error. That check takes
                 // priority over the controller's online bit 0x400.
-                if ((SensorStatus & 0x3ecb) > 0)
+                if ((SensorStatus & DEFS.SENSOR_ERRORS) > 0)
                 {
                     strSensorStatus = Language.Translate("Error");
                 }
-                else if ((ScanCtrlStatus & 0x400) == 0)
+                else if ((ScanCtrlStatus & DEFS.SENSOR_ONLINE) == 0)
                 {
                     strSensorStatus = Language.Translate("Offline");
                 }
@@ -588,7 +588,7 @@ namespace MultiScanView
                 }
                 // The scan state text is shown only when bit 0x400 is the only bit set in the low
                 // 16 bits. Any other bit shows "Error".
-                if ((ScanCtrlStatus & 0xffff) == 0x400)
+                if ((ScanCtrlStatus & 0xffff) == DEFS.SENSOR_ONLINE)
                 {
                     strScanStatus = strState;
                 }
