@@ -429,7 +429,7 @@ namespace MultiScanView
         {
             switch (ScanControl)
             {
-                case 1:
+                case InterfaceDefs.SCAN_LIMITS:
                     strMode = Language.Translate("Scanning Limits");
                     switch (ScanState)
                     {
@@ -455,13 +455,13 @@ namespace MultiScanView
                     ParkReceived = false;
                     ActiveScanFlag = true;
                     break;
-                case 2:
+                case InterfaceDefs.SCAN_IDLE:
                     strMode = Language.Translate("Scanner Idle");
                     ScanReady = false;
                     ActiveScanFlag = false;
                     strState = Language.Translate("Online");
                     break;
-                case 3:
+                case InterfaceDefs.SCAN_FIXED:
                     strMode = Language.Translate("Fixed Scan");
                     switch (ScanState)
                     {
@@ -483,7 +483,7 @@ namespace MultiScanView
                     ParkReceived = false;
                     ActiveScanFlag = true;
                     break;
-                case 4:
+                case InterfaceDefs.SCAN_AUTO:
                     strMode = Language.Translate("Auto Scan");
                     switch (ScanState)
                     {
@@ -509,15 +509,15 @@ namespace MultiScanView
                     ParkReceived = false;
                     ActiveScanFlag = true;
                     break;
-                case 5:
+                case InterfaceDefs.SCAN_MANUAL:
                     strMode = Language.Translate("Manual");
                     ActiveScanFlag = false;
                     ScanReady = false;
                     break;
-                case 6:
+                case InterfaceDefs.SCAN_PAUSE:
                     ScanReady = false;
                     break;
-                case 7:
+                case InterfaceDefs.SCAN_PARK_DELAY:
                     strMode = Language.Translate("Scan Parking");
                     switch (ScanState)
                     {
@@ -542,7 +542,7 @@ namespace MultiScanView
                     ScanReady = false;
                     ActiveScanFlag = false;
                     break;
-                case 8:
+                case InterfaceDefs.SCAN_PARKING:
                     strMode = Language.Translate("Scan Parking");
                     switch (ScanState)
                     {
@@ -639,7 +639,7 @@ namespace MultiScanView
             {
                 ScanningFrame.Stop();
                 ScanningFrame.Elapsed -= ScanningFrame_Elapsed;
-                _ScanControl = 2;
+                _ScanControl = InterfaceDefs.SCAN_IDLE;
             }
         }
 
@@ -648,7 +648,7 @@ namespace MultiScanView
             // The frame starts by moving toward position 0 to find the motor limit, with wide web
             // limits until the edges are learned.
             _Direction = -1;     // direction to move sensor 
-            _ScanControl = 1;    // scanner control to initialise to limits.
+            _ScanControl = InterfaceDefs.SCAN_LIMITS;    // scanner control to initialise to limits.
             _ScanState = 5;      // state to move to mechanical home.
             _IdlerEdgeFound = false;
             _MotorEdgeFound = false;
@@ -690,7 +690,7 @@ namespace MultiScanView
                 {
                     _WebNear = _MotorEdge;       //  how far we can go without obstruction.
 
-                    _ScanControl = 4;
+                    _ScanControl = InterfaceDefs.SCAN_AUTO;
 
                     _ScanState = 5;
 

@@ -83,7 +83,7 @@ namespace MultiScanView
         private byte[] _Response = new byte[0];
         private int _CalIndex, _RecipeIndex, _CalCount, _RecipeCount, _Position, _PositionIncrement, _PositionResolution = 100, _TimeToTraverse = 30000, _FrameLength = 3000;
         private int _Direction, _WebFar, _WebNear, _IdlerEdge = 2700, _MotorEdge = 300, ZoneInterval, ZoneMarker, intZoneIndex;
-        private byte _ScanControl = 2, _ScanState;
+        private byte _ScanControl = InterfaceDefs.SCAN_IDLE, _ScanState;
         private bool _IdlerEdgeFound, _MotorEdgeFound, _IdlerLimitSwitch, _MotorLimitSwitch;
         private System.Timers.Timer ScanningFrame;
         private string[] ConUnitNames = { "Demo Frame" }, ConSerialNumbers = { "0001" };
