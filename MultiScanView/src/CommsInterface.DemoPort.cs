@@ -841,7 +841,7 @@ namespace MultiScanView
 
         private byte[] GetBinaryStatus()
         {
-            ReadBufferSize = (ushort)(7);
+            ReadBufferSize = 7;
             byte[] readBuffer = new byte[25];
 
             // convert to byte array.

@@ -99,7 +99,7 @@ namespace MultiScanView
             string strUnits = (bytIndex == 3) ? "TUNITS?" : "UNITS?" + bytIndex.ToString();
             // The index is passed as intCount so the reply handler knows which
             // Constituents.Details entry to update.
-            ReadStr(DEFS.SENSOR_BOARD, null, strUnits, GetConstituentUnits_, (int)bytIndex, cllDetails, 1);
+            ReadStr(DEFS.SENSOR_BOARD, null, strUnits, GetConstituentUnits_, bytIndex, cllDetails, 1);
         }
         private void GetConstituentUnits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
@@ -423,7 +423,7 @@ namespace MultiScanView
             CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);
             // constIndex travels as intCount so the handler stores the reply in the matching
             // SensorAlarmLo field.
-            ReadFloat(SensorBoard, null, "ALRLO?" + calIndex.ToString() + " " + constIndex.ToString(), GetSensorAlarmLo_, (int)constIndex, cllDetails);
+            ReadFloat(SensorBoard, null, "ALRLO?" + calIndex.ToString() + " " + constIndex.ToString(), GetSensorAlarmLo_, constIndex, cllDetails);
         }
         private void GetSensorAlarmLo_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
@@ -448,7 +448,7 @@ namespace MultiScanView
             CallDetails cllDetails = CallBacks(obj, outCall, intCount, confirmCommand);
             // constIndex travels as intCount so the handler stores the reply in the matching
             // SensorAlarmHi field.
-            ReadFloat(SensorBoard, null, "ALRHI?" + calIndex.ToString() + " " + constIndex.ToString(), GetSensorAlarmHi_, (int)constIndex, cllDetails);
+            ReadFloat(SensorBoard, null, "ALRHI?" + calIndex.ToString() + " " + constIndex.ToString(), GetSensorAlarmHi_, constIndex, cllDetails);
         }
         private void GetSensorAlarmHi_(int intCount = -1, int ErrCode = 0, object Response = null)
         {

@@ -28,7 +28,7 @@ namespace MultiScanView
                 }
             }
             // Returns 0 when nothing is checked, the same as a checked button with TabIndex 0.
-            return (byte)(0);
+            return 0;
         }
         public static void SetRadioGroup(GroupBox grpBox, byte bytValue)
         {
