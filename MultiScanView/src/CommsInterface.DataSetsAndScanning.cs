@@ -378,7 +378,6 @@ namespace MultiScanView
                 // The column type comes from the first value's runtime type. A null value throws
                 // here and the method returns false.
                 Type type = tValue.GetType();
-                string typeName = type.Name;
                 if (!dtLocal.Columns.Contains(ColumnName))        //  only if the column is not already present.  Avoids duplicates at risk of creation errors.
                 {
                     dtLocal.Columns.Add(new DataColumn(ColumnName, type));

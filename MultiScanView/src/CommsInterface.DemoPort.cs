@@ -369,8 +369,7 @@ namespace MultiScanView
                                 break;
                             case 11:
                                 var chArg = strInMessage[0];
-                                var chArgue1 = chArg.ToString();
-                                blCalIndex = byte.Parse(chArgue1);
+                                blCalIndex = byte.Parse(chArg.ToString());
                                 _CalIndex = blCalIndex - 1;
                                 strMessage = "0";
                                 break;
@@ -533,8 +532,7 @@ namespace MultiScanView
 
                         break;
                     case "WIDTH":
-                        var iWidth = _WebFar - _WebNear;
-                        strMessage = iWidth.ToString();
+                        strMessage = (_WebFar - _WebNear).ToString();
                         break;
                     case "VZCNT":
                         switch (Obj)
@@ -814,8 +812,7 @@ namespace MultiScanView
             {
                 DisplayStatusMessage("Demo Receive: No poll command set:", (byte)StatLabs.Error, true);
 
-                string strClass = "DemoPort_DataReceived";
-                Disconnect(true, strClass);
+                Disconnect(true, "DemoPort_DataReceived");
                 NotifyCaller();
             }
         }

@@ -167,7 +167,7 @@ namespace MultiScanView
             {
                 // Only a reply byte of exactly 1 means true. A reply of 0, 2 or any other value is
                 // stored as false.
-                AutoResume = (bytDummy == 1 ? true : false);
+                AutoResume = bytDummy == 1;
             }
             CallbackApp(outCallDetails);
         }

@@ -116,7 +116,6 @@ namespace MultiScanView
         /// </summary>
         private void GetVersionObject_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            String strTest = string.Empty;
             CallDetails theResponse = new CallDetails();
             String strStr = string.Empty;
             Byte bytTest = new Byte();
@@ -199,10 +198,9 @@ namespace MultiScanView
                         theResponse.Response = ":No ID" + theResponse.ErrorResponse;
                         theResponse.ErrorCode = 0;
                     }
-                    Boolean BinFloat = true;
                     // Polling is set up only after the ID step, so it uses the final connection
                     // object.
-                    SetUnitPollType(ConnectionObject, ARRAY_SIZE, BinFloat);
+                    SetUnitPollType(ConnectionObject, ARRAY_SIZE, true);
 
                     CallbackApp(theResponse);
                     break;
@@ -217,7 +215,6 @@ namespace MultiScanView
 
         private void GetFrameLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            String strTest = string.Empty;
             CallDetails theResponse = new CallDetails();
             String strStr = string.Empty;
 
@@ -248,7 +245,6 @@ namespace MultiScanView
 
         private void GetSerialNumberLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            String strTest = string.Empty;
             CallDetails theResponse = new CallDetails();
             String strStr = string.Empty;
 
@@ -350,7 +346,6 @@ namespace MultiScanView
 
         private void ReadZero_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            String strTest = string.Empty;
             CallDetails theResponse = new CallDetails();
             float fltTest = 0;
 
