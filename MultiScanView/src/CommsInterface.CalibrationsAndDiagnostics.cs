@@ -41,15 +41,15 @@ namespace MultiScanView
         private void GetScanControllerDataSet_(int intCount = -1, int ErrCode = 0, Object Response = null)
         {
             CallDetails cd = new CallDetails();
-            int imSamples = 0;
+            int intRowCount = 0;
             string strValue = String.Empty;
 
             switch (intCount)
             {
                 case 1:
-                    if (CollectData<int>(ref imSamples, cd) >= 0)
+                    if (CollectData<int>(ref intRowCount, cd) >= 0)
                     {
-                        SettingsRowCount = imSamples;
+                        SettingsRowCount = intRowCount;
                         ReadScanControllerCell(cd);
                     }
                     else

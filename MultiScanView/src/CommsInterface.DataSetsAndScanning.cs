@@ -37,19 +37,19 @@ namespace MultiScanView
         private void GetSensorDataSet_(int intCount = -1, int ErrCode = 0, Object Response = null)
         {
             CallDetails cd = new CallDetails();
-            int imSamples = 0;
-            string csModelDesc = String.Empty;
-            string modeldesc = String.Empty;
-            float customerzeroid = 0f;
+            int intRowCount = 0;
+            string strProdName = String.Empty;
+            string strValue = String.Empty;
+            float fltZero = 0f;
 
             switch (intCount)
             {
                 case 1:
                     // Step 1 gets the row count. If it can't be read, the chain stops here with a
                     // protocol timeout reported to the caller.
-                    if (CollectData<int>(ref imSamples, cd) >= 0)
+                    if (CollectData<int>(ref intRowCount, cd) >= 0)
                     {
-                        SettingsRowCount = imSamples;
+                        SettingsRowCount = intRowCount;
                         // Board rows are addressed as the table row plus INDEX_OFFSET, so table
                         // row 0 is queried as row INDEX_OFFSET.
                         ReadStr(this.SensorBoard, null, "PROD?" + (CurrentSettingsRow + INDEX_OFFSET).ToString(), GetSensorDataSet_, 2, cd);
@@ -64,61 +64,61 @@ namespace MultiScanView
                 case 2:
                     // A failed read leaves that cell unset, but the chain still moves on to the
                     // next query. One bad reply doesn't abort the download.
-                    if (CollectData<string>(ref csModelDesc, cd) >= 0)
+                    if (CollectData<string>(ref strProdName, cd) >= 0)
                     {
                         // The column name is also the write command template. SendCell splits it
                         // at ':' into a prefix and a suffix, so "PROD=:" uploads as "PROD=" + row
                         // + " " + value.
-                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "PROD=:", csModelDesc);
+                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "PROD=:", strProdName);
                     }
                     ReadStr(this.SensorBoard, null, "ALRHI?" + (CurrentSettingsRow + INDEX_OFFSET).ToString() + " 0", GetSensorDataSet_, 3, cd);
                     break;
 
                 case 3:
-                    if (CollectData<string>(ref modeldesc, cd) >= 0)
+                    if (CollectData<string>(ref strValue, cd) >= 0)
                     {
                         // "ALRHI=: 0" splits into "ALRHI=" and " 0", giving an upload of "ALRHI="
                         // + row + " 0 " + value. The trailing " 0" must match the " 0" in the
                         // query.
-                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "ALRHI=: 0", modeldesc);
+                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "ALRHI=: 0", strValue);
                     }
                     ReadStr(this.SensorBoard, null, "ALRLO?" + (CurrentSettingsRow + INDEX_OFFSET).ToString() + " 0", GetSensorDataSet_, 4, cd);
 
                     break;
 
                 case 4:
-                    if (CollectData<string>(ref modeldesc, cd) >= 0)
+                    if (CollectData<string>(ref strValue, cd) >= 0)
                     {
-                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "ALRLO=: 0", modeldesc);
+                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "ALRLO=: 0", strValue);
                     }
                     ReadStr(this.SensorBoard, null, "SPAN?" + (CurrentSettingsRow + INDEX_OFFSET).ToString() + " 0", GetSensorDataSet_, 5, cd);
 
                     break;
 
                 case 5:
-                    if (CollectData<string>(ref modeldesc, cd) >= 0)
+                    if (CollectData<string>(ref strValue, cd) >= 0)
                     {
-                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "SPAN=: 0", modeldesc);
+                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "SPAN=: 0", strValue);
                     }
                     ReadFloat(this.SensorBoard, null, "ZERO?" + (CurrentSettingsRow + INDEX_OFFSET).ToString() + " 0", GetSensorDataSet_, 6, cd);
 
                     break;
 
                 case 6:
-                    if (CollectData<float>(ref customerzeroid, cd) >= 0)
+                    if (CollectData<float>(ref fltZero, cd) >= 0)
                     {
                         // ZERO is read as a float, so this column is typed float. The other
                         // settings columns are strings.
-                        AddValueToTable<float>(ref SettingsDatatable, CurrentSettingsRow, "ZERO=: 0", customerzeroid);
+                        AddValueToTable<float>(ref SettingsDatatable, CurrentSettingsRow, "ZERO=: 0", fltZero);
                     }
                     ReadStr(this.SensorBoard, null, "OFSET?" + (CurrentSettingsRow + INDEX_OFFSET).ToString() + " 0", GetSensorDataSet_, 7, cd);
 
                     break;
 
                 case 7:
-                    if (CollectData<string>(ref modeldesc, cd) >= 0)
+                    if (CollectData<string>(ref strValue, cd) >= 0)
                     {
-                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "OFSET=: 0", modeldesc);
+                        AddValueToTable<string>(ref SettingsDatatable, CurrentSettingsRow, "OFSET=: 0", strValue);
                     }
                     // After OFSET the next row starts again at PROD (step 2). The row count is not
                     // read again.
@@ -357,9 +357,9 @@ namespace MultiScanView
                 strParameter = astrHeading[0];
                 // Every column name must contain ':'. Without it there is no second part and the
                 // indexing throws.
-                string csCAL = astrHeading[1];
+                string strSuffix = astrHeading[1];
                 strCellText = SettingsDatatable.Rows[CurrentSettingsRow][CurrentSettingsColumn].ToString();
-                WriteCmd(Board, null, strParameter + (CurrentSettingsRow + INDEX_OFFSET).ToString() + csCAL + " " + strCellText, ReturnMethod, 1, cd);
+                WriteCmd(Board, null, strParameter + (CurrentSettingsRow + INDEX_OFFSET).ToString() + strSuffix + " " + strCellText, ReturnMethod, 1, cd);
             }
             else
             {

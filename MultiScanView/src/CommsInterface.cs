@@ -119,14 +119,14 @@ namespace MultiScanView
             CallDetails theResponse = new CallDetails();
             String strStr = string.Empty;
             Byte bytTest = new Byte();
-            byte b;
+            byte bytObject;
             switch (intCount)
             {
                 case 1:
-                    b = 0;
-                    if (CollectData(ref b, theResponse) >= 0)
+                    bytObject = 0;
+                    if (CollectData(ref bytObject, theResponse) >= 0)
                     {
-                        ConnectionObject = b;
+                        ConnectionObject = bytObject;
                         // From here on, commands go to the object number the unit reported, not
                         // the 0 that was used for the first query.
                         ReadStr(ConnectionObject, null, "VER?", GetVersionObject_, 2, theResponse);
