@@ -145,7 +145,7 @@ namespace MultiScanView
                 string strCommand = string.Empty;
 
                 int Prod = 0;
-                byte blCalIndex = 0;
+                byte bytCalIndex = 0;
 
                 int Obj = ParseObject(ref strInMessage);
 
@@ -240,8 +240,8 @@ namespace MultiScanView
                         {
                             case 11:
                                 var chArg3 = strInMessage[0];
-                                blCalIndex = byte.Parse(chArg3.ToString());
-                                _CalIndex = blCalIndex - 1;
+                                bytCalIndex = byte.Parse(chArg3.ToString());
+                                _CalIndex = bytCalIndex - 1;
                                 strMessage = "0";
                                 break;
                             case 12:
@@ -276,8 +276,8 @@ namespace MultiScanView
                         {
                             case 11:
                                 var chArg3 = strInMessage[0];
-                                blCalIndex = byte.Parse(chArg3.ToString());
-                                _CEN = blCalIndex;
+                                bytCalIndex = byte.Parse(chArg3.ToString());
+                                _CEN = bytCalIndex;
                                 strMessage = "0";
                                 _SensorCheckSum += 1;
                                 break;
@@ -369,8 +369,8 @@ namespace MultiScanView
                                 break;
                             case 11:
                                 var chArg = strInMessage[0];
-                                blCalIndex = byte.Parse(chArg.ToString());
-                                _CalIndex = blCalIndex - 1;
+                                bytCalIndex = byte.Parse(chArg.ToString());
+                                _CalIndex = bytCalIndex - 1;
                                 strMessage = "0";
                                 break;
                         }
@@ -390,8 +390,8 @@ namespace MultiScanView
                                 break;
                             case 11:
                                 var chArg1 = strInMessage[0];
-                                blCalIndex = byte.Parse(chArg1.ToString());
-                                _CalIndex = blCalIndex - 1;
+                                bytCalIndex = byte.Parse(chArg1.ToString());
+                                _CalIndex = bytCalIndex - 1;
                                 strMessage = "0";
                                 break;
                         }
@@ -453,8 +453,8 @@ namespace MultiScanView
                         {
                             case 11:
                                 var chArgue = strInMessage[0];
-                                blCalIndex = byte.Parse(chArgue.ToString());
-                                _CalIndex = blCalIndex - 1;
+                                bytCalIndex = byte.Parse(chArgue.ToString());
+                                _CalIndex = bytCalIndex - 1;
                                 strMessage = "0";
                                 break;
                             case 12:
@@ -696,23 +696,23 @@ namespace MultiScanView
         // ************************************************************************************
         private int ParseObject(ref string strMess)
         {
-            int varGenByte = -1;
-            string fT = string.Empty;
-            string fCom = string.Empty;
+            int intPos = -1;
+            string strRest = string.Empty;
+            string strObject = string.Empty;
 
             if (strMess.Contains("$"))
             {
-                varGenByte = strMess.IndexOf("$");
+                intPos = strMess.IndexOf("$");
             }
 
-            if (varGenByte == 0)
+            if (intPos == 0)
             {
-                fCom = strMess.Substring(1, 1);
-                fT = strMess.Substring(2, strMess.Length - 2);
-                strMess = fT;
+                strObject = strMess.Substring(1, 1);
+                strRest = strMess.Substring(2, strMess.Length - 2);
+                strMess = strRest;
 
                 int value = 0;
-                if (int.TryParse(fCom, out value))
+                if (int.TryParse(strObject, out value))
                 {
                     return value * 10;
                 }
@@ -728,38 +728,38 @@ namespace MultiScanView
         // ************************************************************************************
         private int ParseOperator(ref string strMess, ref string strCom)
         {
-            int varGenByte;
-            string fT = string.Empty;
+            int intPos;
+            string strRest = string.Empty;
 
             // LAST OPERATOR QUERY INDICATOR
-            varGenByte = strMess.IndexOf("?*");
-            if (varGenByte != -1)
+            intPos = strMess.IndexOf("?*");
+            if (intPos != -1)
             {
                 // CONTINUOUS QUERY
-                strCom = strMess.Substring(0, varGenByte);
-                fT = strMess.Substring(varGenByte + 2, strMess.Length - (varGenByte + 2));
-                strMess = fT;
+                strCom = strMess.Substring(0, intPos);
+                strRest = strMess.Substring(intPos + 2, strMess.Length - (intPos + 2));
+                strMess = strRest;
                 return 3;
             }
 
             // NORMAL QUERY INDICATOR
-            varGenByte = strMess.IndexOf("?");
-            if (varGenByte != -1)
+            intPos = strMess.IndexOf("?");
+            if (intPos != -1)
             {
                 // QUERY
-                strCom = strMess.Substring(0, varGenByte);
-                fT = strMess.Substring(varGenByte + 1, strMess.Length - (varGenByte + 1));
-                strMess = fT;
+                strCom = strMess.Substring(0, intPos);
+                strRest = strMess.Substring(intPos + 1, strMess.Length - (intPos + 1));
+                strMess = strRest;
                 return 2;
             }
 
             // WRITE
-            varGenByte = strMess.IndexOf("=");
-            if (varGenByte != -1)
+            intPos = strMess.IndexOf("=");
+            if (intPos != -1)
             {
-                strCom = strMess.Substring(0, varGenByte);
-                fT = strMess.Substring(varGenByte + 1, strMess.Length - (varGenByte + 1));
-                strMess = fT;
+                strCom = strMess.Substring(0, intPos);
+                strRest = strMess.Substring(intPos + 1, strMess.Length - (intPos + 1));
+                strMess = strRest;
                 return 1;
             }
 
