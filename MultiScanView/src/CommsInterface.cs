@@ -181,7 +181,7 @@ namespace MultiScanView
                     else
                     {
                         theResponse.Response = ":No Serial number" + theResponse.ErrorResponse;
-                        theResponse.ErrorCode = 0;
+                        theResponse.ErrorCode = CommError.NO_ERROR;
                     }
                     ReadByte(ConnectionObject, null, "ID?", GetVersionObject_, 5, theResponse);
                     break;
@@ -196,7 +196,7 @@ namespace MultiScanView
                         // address.
                         ID = 1;
                         theResponse.Response = ":No ID" + theResponse.ErrorResponse;
-                        theResponse.ErrorCode = 0;
+                        theResponse.ErrorCode = CommError.NO_ERROR;
                     }
                     // Polling is set up only after the ID step, so it uses the final connection
                     // object.
@@ -685,7 +685,7 @@ namespace MultiScanView
                     {
                         // A failed second read is not reported as an error. The first profile
                         // alone is still treated as a success.
-                        theResponse.ErrorCode = 0;
+                        theResponse.ErrorCode = CommError.NO_ERROR;
                     }
                     CallbackApp(theResponse);
                     break;
