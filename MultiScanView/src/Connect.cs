@@ -465,8 +465,8 @@ namespace MultiScanView
          {
              try
              {
-                 // Bool array of selected items that match last session
-                 bool[] blSelected = new bool[lstIPs.SelectedItems.Count];
+                 // Marks the selected items whose key is not a valid IPv4 address
+                 bool[] blInvalid = new bool[lstIPs.SelectedItems.Count];
                  string strDelimiter = string.Empty;  // List delimiter. Empty to start off, then ";".
                  // IPitems is rebuilt from successful connections only, so the next auto-connect
                  // uses just the units that answered.
@@ -491,9 +491,9 @@ namespace MultiScanView
                          if (IsIPv4(lstItem.Key, ref strIP))
                          {
                              int Port = 10001;
-                             // blSelected marks only items whose key failed IsIPv4. Those items
+                             // blInvalid marks only items whose key failed IsIPv4. Those items
                              // are deselected after the loop.
-                             blSelected[i] = false;
+                             blInvalid[i] = false;
                              if (mn.ScanFrames[i].Connect(Port, strIP, true, false) == true)  // Connect and open serial port
                              {
                                  // Only one address and port are stored, so with several units the
@@ -530,7 +530,7 @@ namespace MultiScanView
                          }
                          else
                          {
-                             blSelected[i] = true;
+                             blInvalid[i] = true;
                              intConnectionsTried--;
                          }
                          i++;
@@ -540,7 +540,7 @@ namespace MultiScanView
                      // x counts selected items; the last goes first, so the earlier ones keep their place.
                      for (int x = i - 1; x >= 0; x--)
                      {
-                         if (blSelected[x])
+                         if (blInvalid[x])
                              lstIPs.SetSelected(lstIPs.SelectedIndices[x], false);
                      }
 
