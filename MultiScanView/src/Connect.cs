@@ -271,7 +271,7 @@ namespace MultiScanView
          {
              string[] sList = value.Split('.');
              string strResult = string.Empty;
-             string Spaces = string.Empty;
+             string strOctet = string.Empty;
              string strDot = string.Empty;
 
              if (sList.Length != 4)
@@ -284,12 +284,12 @@ namespace MultiScanView
                  if (int.TryParse(s, out num) == false || s.Trim().Length.Equals(num.ToString().Length) == false || num < 0 || num > 255)
                      return string.Empty;
 
-                 Spaces = num.ToString() + "  ";
+                 strOctet = num.ToString() + "  ";
                  // Every octet is at most 3 digits after the check above, so adding two spaces and
                  // cutting to 3 never loses digits.
-                 Spaces = Spaces.Substring(0, 3);
+                 strOctet = strOctet.Substring(0, 3);
 
-                 strResult += strDot + Spaces;
+                 strResult += strDot + strOctet;
                  strDot = ".";
              }
              return strResult;
