@@ -373,8 +373,7 @@ namespace MultiScanView
              if (sIPaddressList.Length > 0)
              {
                  // Make sure all is deselected.
-                 int newCount = lstIPs.Items.Count;
-                 for (int i = 0; i < newCount; i++)
+                 for (int i = 0; i < lstIPs.Items.Count; i++)
                      lstIPs.SetSelected(i, false);
 
                  // Select matching items from the last session
@@ -677,7 +676,7 @@ namespace MultiScanView
          private void btnSelectAll_Click(object sender, EventArgs e)
          {
              // Toggle selects all units detected
-             for (int i = 0; i < (int)lstIPs.Items.Count; i++)
+             for (int i = 0; i < lstIPs.Items.Count; i++)
              {
                  var item = (KeyValuePair<string, string>)lstIPs.Items[i];
                  string strKey = item.Key;
