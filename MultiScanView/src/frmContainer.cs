@@ -44,7 +44,7 @@ namespace MultiScanView
 
         public CommsInterface GeneralConnection;
         public bool PassWordMatch;
-        public frmConnect Connect1;
+        public frmConnect ConnectForm;
         public frmSensorSettings SensorSettings;
         public frmScannerSettings ScanSet;
         bool TickDelay;
@@ -79,10 +79,10 @@ namespace MultiScanView
             FormLayout = new MDIChildLayout();
             //Set up window for connections; its search for units uses GeneralConnection
             GeneralConnection = new CommsInterface(ConnectorType.Ethernet);
-            Connect1 = new frmConnect(this);
+            ConnectForm = new frmConnect(this);
             this.SettingsEnabled = false;
             ScanSet = new frmScannerSettings(this);
-            Connect1.Show();
+            ConnectForm.Show();
             //Set title application name and version
             AppVersion = this.GetVersion();
             this.SetTitle = Application.ProductName;
@@ -590,7 +590,7 @@ namespace MultiScanView
         {
             // The peeker opens only when it is not already open and the connect window is hidden.
             // Below Manager level the entered privilege is dropped again.
-            if ((!CommsCommonSettings.PeekerWindowShown) && (!Connect1.Visible))
+            if ((!CommsCommonSettings.PeekerWindowShown) && (!ConnectForm.Visible))
             {
                 
                 CheckCredentials();
@@ -1184,12 +1184,12 @@ namespace MultiScanView
                         str = "Show connect screen";
                         ResetPrivilege();
                         this.GlobalDisconnectRequest = false;
-                        if (Connect1 != null)
+                        if (ConnectForm != null)
                         {
                             SettingsEnabled = false;
-                            Connect1.Show();
+                            ConnectForm.Show();
                             this.StopLicenceCheckTimer();
-                            this.Connect1.SetConnectControls(false);
+                            this.ConnectForm.SetConnectControls(false);
                             // A stored disconnect reason is shown once and then cleared so it does
                             // not appear again on the next disconnect.
                             if (CommsCommonSettings.DisConnectMessage.Length > 0)

@@ -113,9 +113,9 @@ namespace MultiScanView.Tests
             typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(w[1], new object[] { new KeyEventArgs(Keys.Control | Keys.X) });
             Assert.True(Pump(() => !units[1].Connected && w[1].IsDisposed));
             Assert.True(units[0].Connected);
-            Assert.False(Container.Connect1.Visible);
+            Assert.False(Container.ConnectForm.Visible);
             w[0].Close();
-            Assert.True(Pump(() => !units[0].Connected && Container.Connect1.Visible && Container.ScanFrames.Count == 0));
+            Assert.True(Pump(() => !units[0].Connected && Container.ConnectForm.Visible && Container.ScanFrames.Count == 0));
 
             w = Connect();
             Assert.True(Pump(() => Container.ActiveMdiChild == w[0]));
@@ -141,7 +141,7 @@ namespace MultiScanView.Tests
 
             // The global disconnect brings the connect screen back.
             Call(Container, "DisConnectAll");
-            Assert.True(Pump(() => Container.Connect1.Visible && Container.ScanFrames.Count == 0));
+            Assert.True(Pump(() => Container.ConnectForm.Visible && Container.ScanFrames.Count == 0));
         }
 
         private List<frmScan> Connect(params string[] frameNames) => Connect(-1, false, frameNames);
@@ -153,7 +153,7 @@ namespace MultiScanView.Tests
         // error box is answered when it is the last attempt pending.
         private List<frmScan> Connect(int failing, bool blRefuse, params string[] frameNames)
         {
-            frmConnect connect = Container.Connect1;
+            frmConnect connect = Container.ConnectForm;
             Label rescan = Get<Label>(connect, "labRescan");
             ListBox list = Get<ListBox>(connect, "lstIPs");
             Assert.True(Pump(() => rescan.Visible));

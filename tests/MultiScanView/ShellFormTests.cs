@@ -24,7 +24,7 @@ namespace MultiScanView.Tests
                 using (frmContainer container = new frmContainer())
                 {
                     Assert.NotNull(container.GeneralConnection);
-                    Assert.Equal("frmConnect", container.Connect1.Name);
+                    Assert.Equal("frmConnect", container.ConnectForm.Name);
 
                     // Ctrl+K reaches the container's own key handler, toggles comms logging and saves it.
                     typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(container, new object[] { new KeyEventArgs(Keys.Control | Keys.K) });
