@@ -938,11 +938,11 @@ namespace MultiScanView
             else if (e.KeyData == Keys.Return)
             {
                 e.SuppressKeyPress = true;
-                Form ctrl = (Form)sender;
-                Form ctrl2 = (Form)ctrl.ActiveMdiChild;
-                ctrl.SelectNextControl(ctrl.ActiveControl, true, true, true, true);
-                if (ctrl2 != null)
-                    ctrl2.SelectNextControl(ctrl2.ActiveControl, true, true, true, true);
+                Form frmSender = (Form)sender;
+                Form frmActiveChild = frmSender.ActiveMdiChild;
+                frmSender.SelectNextControl(frmSender.ActiveControl, true, true, true, true);
+                if (frmActiveChild != null)
+                    frmActiveChild.SelectNextControl(frmActiveChild.ActiveControl, true, true, true, true);
             }
         }
 
