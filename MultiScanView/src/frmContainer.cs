@@ -910,8 +910,8 @@ namespace MultiScanView
             else if (e.KeyData == (Keys.M | Keys.Control))
             {
                 e.SuppressKeyPress = true;
-                string tstStr = GeneralSettings.Layout.Replace(":", Environment.NewLine);
-                using (var custMsgBox = new frmCustomMessage(tstStr))
+                string strLayout = GeneralSettings.Layout.Replace(":", Environment.NewLine);
+                using (var custMsgBox = new frmCustomMessage(strLayout))
                 {
                     custMsgBox.ShowDialog();
                 }
