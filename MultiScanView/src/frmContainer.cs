@@ -662,9 +662,7 @@ namespace MultiScanView
         private void tsGlobalStop_MouseDown(object sender, MouseEventArgs e)
         {
             //Determine if one or more controllers are scanning
-            bool FramesRunning = DetectIfFramesRunning();
-
-            if (FramesRunning)
+            if (DetectIfFramesRunning())
             {
                 tsGlobalStop.Image = HandStopDown;
                 StopAll();
@@ -804,9 +802,7 @@ namespace MultiScanView
                 });
                 return;
             }
-            bool FramesRunning = DetectIfFramesRunning();
-
-            if (FramesRunning)
+            if (DetectIfFramesRunning())
             {
                 tsGlobalStop.Image = HandStopUp;
             }
@@ -932,8 +928,7 @@ namespace MultiScanView
                 e.SuppressKeyPress = true;
                 GeneralSettings.LogComms = !GeneralSettings.LogComms;
                 GeneralSettings.Save();
-                string msg = (GeneralSettings.LogComms) ? Language.Translate("Comms Log Enabled") : Language.Translate("Comms Log Disabled");
-                UpdateStatusMsg(msg, (byte)StatLabs.Error);
+                UpdateStatusMsg((GeneralSettings.LogComms) ? Language.Translate("Comms Log Enabled") : Language.Translate("Comms Log Disabled"), (byte)StatLabs.Error);
             }
             else if (e.KeyData == Keys.Return)
             {
