@@ -1146,7 +1146,7 @@ namespace MultiScanView
                     str = "Saving comms trace";
                     if (GeneralSettings.LogComms)
                     {
-                        ScanFrames[intIndex].WriteDebugComms((byte)0);
+                        ScanFrames[intIndex].WriteDebugComms(0);
                     }
                     //Remove event handler
                     str = "Removing event handler " + intIndex.ToString();
@@ -1434,7 +1434,7 @@ namespace MultiScanView
                 if (PassWordForm != null)
                 {
                     this.PassWordMatch = PassWordForm.Match;
-                    this.Privilege = (int)vClient.SelectedUser.PasswordPriv;
+                    this.Privilege = vClient.SelectedUser.PasswordPriv;
                     // Only a real privilege level restarts the timeout, so each successful login
                     // gives a fresh five minutes.
                     if (this.Privilege > (int)UserLevels.PL_None)
