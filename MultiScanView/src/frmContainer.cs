@@ -676,9 +676,9 @@ namespace MultiScanView
 
         //Container function for global stop and start
         //Calls relevant subfunctions
-        public void SpliceResponse(bool StartStop)
+        public void SpliceResponse(bool blStop)
         {
-            if (StartStop)
+            if (blStop)
             {
                 StopAll();
             }
