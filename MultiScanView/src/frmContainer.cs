@@ -1308,7 +1308,7 @@ namespace MultiScanView
                 string filePath = CommsCommonSettings.CommsFilePath;
                 // One log file per day, named from the local date in the form "ddd_dd_MMM_yyyy".
                 string ErrorLog = "ErrorLog_" + DateTime.Now.ToString("ddd_dd_MMM_yyyy");
-                string tmpStr = string.Empty;
+                string strLogFile = string.Empty;
                 if (ErrorLog.Length > 0)
                 {
                     if (filePath.Length > 0)
@@ -1316,14 +1316,14 @@ namespace MultiScanView
                         // Doubled backslashes in the configured path are collapsed to single ones
                         // before the file name is appended.
                         filePath = filePath.Replace("\\\\", "\\");
-                        tmpStr = filePath + @"\" + ErrorLog + ".txt";
+                        strLogFile = filePath + @"\" + ErrorLog + ".txt";
                     }
-                    if (tmpStr.Length > 0)
+                    if (strLogFile.Length > 0)
                     {
                         //Write data to file
                         try
                         {
-                            if (!File.Exists(tmpStr))
+                            if (!File.Exists(strLogFile))
                             {
                                 // Create a file to write to.   
                                 if (!Directory.Exists(filePath))
@@ -1332,7 +1332,7 @@ namespace MultiScanView
                                 }
 
                                 // Create the file. 
-                                using (StreamWriter sw = File.CreateText(tmpStr))
+                                using (StreamWriter sw = File.CreateText(strLogFile))
                                 {
                                     sw.Write(strErrors);
                                     sw.Write(sw.NewLine);
@@ -1343,7 +1343,7 @@ namespace MultiScanView
                             }
                             else
                             {
-                                using (StreamWriter sw = File.AppendText(tmpStr))
+                                using (StreamWriter sw = File.AppendText(strLogFile))
                                 {
                                     sw.Write(strErrors);
                                     sw.Write(sw.NewLine);
