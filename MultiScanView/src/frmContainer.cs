@@ -1131,29 +1131,29 @@ namespace MultiScanView
             // This starts out true and is cleared as soon as any unit is still connected, so the
             // teardown below runs only after the last connection drops.
             bool blLastOne = true;
-            string str = string.Empty;
+            string strAction = string.Empty;
             try
             {
                 //Is this the last unit
-                str = "Checking alive screens " + intIndex.ToString();
+                strAction = "Checking alive screens " + intIndex.ToString();
                 if (intIndex < ScanFrames.Count)
                 {
                     if (ScanFrames[intIndex].Connected)
                     {
-                        str = "Closing screen " + intIndex.ToString();
+                        strAction = "Closing screen " + intIndex.ToString();
                         ScanFrames[intIndex].Disconnect(true);
                     }
-                    str = "Saving comms trace";
+                    strAction = "Saving comms trace";
                     if (GeneralSettings.LogComms)
                     {
                         ScanFrames[intIndex].WriteDebugComms(0);
                     }
                     //Remove event handler
-                    str = "Removing event handler " + intIndex.ToString();
+                    strAction = "Removing event handler " + intIndex.ToString();
                     // The handler is detached here because AddFrame and AddHandlers attach a new
                     // one each time; leaving it attached would raise duplicate disconnect calls.
                     ScanFrames[intIndex].ConnectionStateChanged -= new CommsAsyncClass.DisconnectionEventHandler(this.ConnectionChanged);
-                    str = "Close all connections " + intIndex.ToString();
+                    strAction = "Close all connections " + intIndex.ToString();
                     foreach (CommsInterface _ScanFrame in ScanFrames)
                     {
                         if (_ScanFrame.Connected)
@@ -1168,7 +1168,7 @@ namespace MultiScanView
                         // Both lists are emptied together so they stay aligned for the next round
                         // of AddFrame calls.
                         ScanFrames.Clear();
-                        str = "Dispose all screen";
+                        strAction = "Dispose all screen";
                         foreach (frmScan _Profile in Profiles)
                         {
                             _Profile.Dispose();
@@ -1176,7 +1176,7 @@ namespace MultiScanView
                         Profiles.Clear();
                         toolStrip1.Visible = false;
                         this.DisplayModeBar(false);
-                        str = "Show connect screen";
+                        strAction = "Show connect screen";
                         ResetPrivilege();
                         this.GlobalDisconnectRequest = false;
                         if (ConnectForm != null)
@@ -1208,7 +1208,7 @@ namespace MultiScanView
             }
             catch (Exception err)
             {
-                UpdateStatusMsg(err.Message + " " + str, (byte)StatLabs.Error);
+                UpdateStatusMsg(err.Message + " " + strAction, (byte)StatLabs.Error);
             }
         }
 
