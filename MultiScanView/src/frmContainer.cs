@@ -1505,8 +1505,8 @@ namespace MultiScanView
             if (!CommsCommonSettings.DebugWindowShown)
             {
                 CommsCommonSettings.DebugWindowShown = true;
-                frmDebug Comms = new frmDebug();
-                Comms.Show();
+                frmDebug formCommsDebug = new frmDebug();
+                formCommsDebug.Show();
             }
         }
 
