@@ -122,11 +122,11 @@ namespace MultiScanView
         //
         private void SortXandY(int HalfHeight, int HalfWidth)
         {
-            bool boDone;
+            bool boSwapped;
             //
             do
             {
-                boDone = false;
+                boSwapped = false;
                 for (int i = 0; i < FormOrder.Rows.Count - 1; i++)
                 {
                     int Result;
@@ -138,16 +138,16 @@ namespace MultiScanView
                             if (Result == 1)
                             {
                                 MoveRowUpOne(i);
-                                boDone = true;
+                                boSwapped = true;
                             }
                             break;
                         case 1:
                             MoveRowUpOne(i);
-                            boDone = true;
+                            boSwapped = true;
                             break;
                     }
                 }
-            } while (boDone);
+            } while (boSwapped);
         }
         //
         private void MoveRowUpOne(int i)
