@@ -179,10 +179,10 @@ namespace MultiScanView
             {
                 // Names that do not match a tracked form are skipped. Forms are activated in list
                 // order, so the last name ends up active.
-                string[] arrayList = strSettings.Split(new Char[] { ':' });
-                for (int i = 0; i < arrayList.Length; i++)
+                string[] astrNames = strSettings.Split(new Char[] { ':' });
+                for (int i = 0; i < astrNames.Length; i++)
                 {
-                    DataRow[] R = FormOrder.Select("Name = '" + EscapeFilterValue(arrayList[i]) + "'");
+                    DataRow[] R = FormOrder.Select("Name = '" + EscapeFilterValue(astrNames[i]) + "'");
                     if ((R != null) && (R.Length > 0))
                     {
                         Form f = (Form)R[0]["Form"];
