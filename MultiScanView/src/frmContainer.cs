@@ -1102,7 +1102,7 @@ namespace MultiScanView
             // touch both lists together or the Profiles[UnitKey] lookups go to the wrong window.
             lock (ProfileLock)
             {
-                bool AnyConnected = false;
+                bool blAnyConnected = false;
                 // FormsShown is reset here and counted up by ShownComplete as each unit's window
                 // finishes showing.
                 this.FormsShown = 0;
@@ -1110,12 +1110,12 @@ namespace MultiScanView
                 {
                     if (ScanFrames[i].Connected)
                     {
-                        AnyConnected = true;
+                        blAnyConnected = true;
                         Profiles[i].Dock = System.Windows.Forms.DockStyle.None;
                         Profiles[i].Show();
                     }
                 }
-                if (AnyConnected)
+                if (blAnyConnected)
                 {
                     // The hourly licence check runs only while at least one unit is connected; it
                     // stops again when the last unit disconnects.
