@@ -718,16 +718,16 @@ namespace MultiScanView
             // CurrentUnit gets the caller's form, routing and confirmation, so the caller receives
             // exactly one reply.
             int NoOfUnitsConnected = 0;
-            int tmpUnit;
+            int intUnit;
             //Count the number of units
             foreach (CommsInterface _ScanFrame in ScanFrames)
             {
                 if (_ScanFrame.Connected)
                 {
-                    tmpUnit = _ScanFrame.UnitKey;
+                    intUnit = _ScanFrame.UnitKey;
                     NoOfUnitsConnected++;
                     //Send command to unit
-                    if (tmpUnit != CurrentUnit)
+                    if (intUnit != CurrentUnit)
                     {
                         _ScanFrame.GenCommand(Destination, Command, null, null, 0, false);
                     }
