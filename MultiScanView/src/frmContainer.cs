@@ -984,10 +984,10 @@ namespace MultiScanView
             // With a valid index both lists lose the same entry. With no index the last profile is
             // removed, but the last connection is removed only when more than one exists, so a
             // single remaining connection is kept.
-            int i = ScanFrames.Count;
+            int intFrames = ScanFrames.Count;
             if (intIndex >= 0)
             {
-                if (intIndex < i)
+                if (intIndex < intFrames)
                 {
                     Profiles.RemoveAt(intIndex);
                     ScanFrames.RemoveAt(intIndex);
@@ -995,8 +995,8 @@ namespace MultiScanView
             }
             else
             {
-                Profiles.RemoveAt(i - 1);
-                if (i > 1) ScanFrames.RemoveAt(i - 1);
+                Profiles.RemoveAt(intFrames - 1);
+                if (intFrames > 1) ScanFrames.RemoveAt(intFrames - 1);
             }
         }
         #endregion
