@@ -58,14 +58,14 @@ namespace MultiScanView
 
 		void GetMotorLimit_(int intCount = -1, int ErrCode = 0, object Response = null)
 		{
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
                 // The controller value is passed through Display_mm before it is cached, so
                 // MotorLimit holds the converted display value rather than the raw controller
                 // value.
-                MotorLimit = ImperialMetric.Distance.Display_mm(fltDummy);
+                MotorLimit = ImperialMetric.Distance.Display_mm(fltResponse);
             }
             CallbackApp(outCallDetails);
 		}
@@ -89,14 +89,14 @@ namespace MultiScanView
 
 		void GetMotorLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
 		{
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // When parsing fails, ErrorCode is set to 2 even though the transport succeeded.
                 // That lets the caller tell a malformed range reply apart from a communication
                 // error.
-                if (!GetFloatLimits(strDummy, ref MotorLimitsMin, ref MotorLimitsMax))
+                if (!GetFloatLimits(strLimits, ref MotorLimitsMin, ref MotorLimitsMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -124,11 +124,11 @@ namespace MultiScanView
 
         void GetIdlerLimit_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                IdlerLimit = ImperialMetric.Distance.Display_mm(fltDummy);
+                IdlerLimit = ImperialMetric.Distance.Display_mm(fltResponse);
             }
             CallbackApp(outCallDetails);
         }
@@ -161,13 +161,13 @@ namespace MultiScanView
 
         void GetAutoResume_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            byte bytDummy = 0;
+            byte bytResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<byte>(ref bytDummy, outCallDetails) >= 0)
+            if (CollectData<byte>(ref bytResponse, outCallDetails) >= 0)
             {
                 // Only a reply byte of exactly 1 means true. A reply of 0, 2 or any other value is
                 // stored as false.
-                AutoResume = bytDummy == 1;
+                AutoResume = bytResponse == 1;
             }
             CallbackApp(outCallDetails);
         }
@@ -188,13 +188,13 @@ namespace MultiScanView
 
         void GetIdlerLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // Parse failure sets ErrorCode to 2, the same as the other range readers. The
                 // minimum and maximum are converted only on success.
-                if (!GetFloatLimits(strDummy, ref IdlerLimitsMin, ref IdlerLimitsMax))
+                if (!GetFloatLimits(strLimits, ref IdlerLimitsMin, ref IdlerLimitsMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -218,12 +218,12 @@ namespace MultiScanView
 
         void GetAutoMotorLimit_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
                 // The reply is converted with Display_mm before it is cached.
-                AutoMotorLimit = ImperialMetric.Distance.Display_mm(fltDummy);
+                AutoMotorLimit = ImperialMetric.Distance.Display_mm(fltResponse);
             }
             CallbackApp(outCallDetails);
         }
@@ -244,11 +244,11 @@ namespace MultiScanView
 
         void GetAutoMotorLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
-                if (!GetFloatLimits(strDummy, ref AutoMotorLimitsMin, ref AutoMotorLimitsMax))
+                if (!GetFloatLimits(strLimits, ref AutoMotorLimitsMin, ref AutoMotorLimitsMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -275,11 +275,11 @@ namespace MultiScanView
 
         void GetAutoIdlerLimit_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                AutoIdlerLimit = ImperialMetric.Distance.Display_mm(fltDummy);
+                AutoIdlerLimit = ImperialMetric.Distance.Display_mm(fltResponse);
             }
             CallbackApp(outCallDetails);
         }
@@ -300,11 +300,11 @@ namespace MultiScanView
 
         void GetAutoIdlerLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
-                if (!GetFloatLimits(strDummy, ref AutoIdlerLimitsMin, ref AutoIdlerLimitsMax))
+                if (!GetFloatLimits(strLimits, ref AutoIdlerLimitsMin, ref AutoIdlerLimitsMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -329,11 +329,11 @@ namespace MultiScanView
 
         void GetOverRunLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
-                if (!GetFloatLimits(strDummy, ref OverRunLimitsMin, ref OverRunLimitsMax))
+                if (!GetFloatLimits(strLimits, ref OverRunLimitsMin, ref OverRunLimitsMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -358,11 +358,11 @@ namespace MultiScanView
 
         void GetParkPos_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                ParkPos = ImperialMetric.Distance.Display_mm(fltDummy);
+                ParkPos = ImperialMetric.Distance.Display_mm(fltResponse);
             }
             CallbackApp(outCallDetails);
         }
@@ -383,11 +383,11 @@ namespace MultiScanView
 
         void GetParkPosLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
-                if (!GetFloatLimits(strDummy, ref ParkPosMin, ref ParkPosMax))
+                if (!GetFloatLimits(strLimits, ref ParkPosMin, ref ParkPosMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -414,13 +414,13 @@ namespace MultiScanView
 
         void GetSpeed_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
                 // Speed is stored exactly as received, with no distance conversion, unlike the
                 // position values in this file.
-                Speed = fltDummy;
+                Speed = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -440,13 +440,13 @@ namespace MultiScanView
 
         void GetSpeedLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // Speed bounds are kept in controller units, the same as Speed. A parse failure
                 // sets ErrorCode to 2.
-                if (!GetFloatLimits(strDummy, ref SpeedMin, ref SpeedMax))
+                if (!GetFloatLimits(strLimits, ref SpeedMin, ref SpeedMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -472,19 +472,19 @@ namespace MultiScanView
         /// </summary>
         void GetZones_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            int intDummy = 0;
+            int intResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<int>(ref intDummy, outCallDetails) >= 0)
+            if (CollectData<int>(ref intResponse, outCallDetails) >= 0)
             {
                 if (intCount == 1)
                 {
                     // The cast to byte keeps only the low 8 bits. A reply of 300 would be stored
                     // as 44, so zone counts above 255 do not survive.
-                    ZoneCount2 = (byte)intDummy;
+                    ZoneCount2 = (byte)intResponse;
                 }
                 else
                 {
-                    ZoneCount1 = (byte)intDummy;
+                    ZoneCount1 = (byte)intResponse;
                 }
             }
             CallbackApp(outCallDetails);
@@ -506,13 +506,13 @@ namespace MultiScanView
 
         void GetZoneLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // The zone range is parsed as integers, not floats. A parse failure sets ErrorCode
                 // to 2.
-                if (!GetIntLimits(strDummy, ref ZonesMin, ref ZonesMax))
+                if (!GetIntLimits(strLimits, ref ZonesMin, ref ZonesMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -529,12 +529,12 @@ namespace MultiScanView
 
         void GetScanAlarmHi1_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
                 // Alarm and alert thresholds are stored as received, with no distance conversion.
-                ScanAlarmHi1 = fltDummy;
+                ScanAlarmHi1 = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -547,12 +547,12 @@ namespace MultiScanView
 
         void GetScanAlarmHiLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // A single range is read for the alarm-high limit and is not split by channel.
-                if (!GetFloatLimits(strDummy, ref ScanAlarmHiMin, ref ScanAlarmHiMax))
+                if (!GetFloatLimits(strLimits, ref ScanAlarmHiMin, ref ScanAlarmHiMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -569,11 +569,11 @@ namespace MultiScanView
 
         void GetScanAlarmLo1_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                ScanAlarmLo1 = fltDummy;
+                ScanAlarmLo1 = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -586,13 +586,13 @@ namespace MultiScanView
 
         void GetScanAlarmLoLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // A parse failure sets ErrorCode to 2, and the cached minimum and maximum are not
                 // used by this handler afterwards.
-                if (!GetFloatLimits(strDummy, ref ScanAlarmLoMin, ref ScanAlarmLoMax))
+                if (!GetFloatLimits(strLimits, ref ScanAlarmLoMin, ref ScanAlarmLoMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
@@ -610,11 +610,11 @@ namespace MultiScanView
 
         void GetScanAlarmHi2_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                ScanAlarmHi2 = fltDummy;
+                ScanAlarmHi2 = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -629,11 +629,11 @@ namespace MultiScanView
 
         void GetScanAlarmLo2_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                ScanAlarmLo2 = fltDummy;
+                ScanAlarmLo2 = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -648,11 +648,11 @@ namespace MultiScanView
 
         void GetScanAlertHi1_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                ScanAlertHi1 = fltDummy;
+                ScanAlertHi1 = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -666,11 +666,11 @@ namespace MultiScanView
 
         void GetScanAlertLo1_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            float fltDummy = 0;
+            float fltResponse = 0;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<float>(ref fltDummy, outCallDetails) >= 0)
+            if (CollectData<float>(ref fltResponse, outCallDetails) >= 0)
             {
-                ScanAlertLo1 = fltDummy;
+                ScanAlertLo1 = fltResponse;
             }
             CallbackApp(outCallDetails);
         }
@@ -683,13 +683,13 @@ namespace MultiScanView
 
         void GetScanAlertHiLimits_(int intCount = -1, int ErrCode = 0, object Response = null)
         {
-            string strDummy = string.Empty;
+            string strLimits = string.Empty;
             CallDetails outCallDetails = new CallDetails();
-            if (CollectData<string>(ref strDummy, outCallDetails) >= 0)
+            if (CollectData<string>(ref strLimits, outCallDetails) >= 0)
             {
                 // A parse failure sets ErrorCode to 2. The alert bounds stay in controller units
                 // with no conversion.
-                if (!GetFloatLimits(strDummy, ref ScanAlertHiMin, ref ScanAlertHiMax))
+                if (!GetFloatLimits(strLimits, ref ScanAlertHiMin, ref ScanAlertHiMax))
                 {
                     outCallDetails.ErrorCode = 2;
                 }
